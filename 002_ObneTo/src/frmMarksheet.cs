@@ -3,7 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SQLite;
-using EldaNix.AppMasterHelper;
+using static EldaNix.AppMasterHelper;
 
 namespace ZenneLor
 {

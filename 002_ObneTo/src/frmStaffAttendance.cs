@@ -270,7 +270,7 @@ namespace ObneTo
             {
                 var rows = AppMasterHelper.Database.GetDataTable(
                     "SELECT StaffName, Department FROM Staff WHERE StaffId=@id",
-                    new("@id", staffId));
+                    ("@id", staffId));
                 if (rows.Rows.Count > 0)
                 {
                     string name = rows.Rows[0]["StaffName"].ToString();
@@ -303,7 +303,7 @@ namespace ObneTo
                         // Fetch staff info
                         DataTable dt = AppMasterHelper.Database.GetDataTable(
                             "SELECT FullName, Subjects FROM Staff WHERE StaffId=@id",
-                            new("@id", staffId));
+                            ("@id", staffId));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -357,7 +357,7 @@ namespace ObneTo
             string staffId = "S001";
             var rows = AppMasterHelper.Database.GetDataTable(
                 "SELECT StaffName, Department FROM Staff WHERE StaffId=@id",
-                new("@id", staffId));
+                ("@id", staffId));
             if (rows.Rows.Count > 0)
             {
                 string name = rows.Rows[0]["StaffName"].ToString();

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using static EldaNix.Helpers.AppMasterHelper;
+using static EldaNix.AppMasterHelper;
 
 namespace EldaNix.Academics
 {

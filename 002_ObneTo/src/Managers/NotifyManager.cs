@@ -2,7 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.Threading.Tasks;
 using EldaNix;
-using EldaNix.AppMasterHelper;
+using static EldaNix.AppMasterHelper;
 using EldaNix.Utilities;
 
 namespace ObneTo.Managers

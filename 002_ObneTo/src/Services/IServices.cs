@@ -1,4 +1,3 @@
-using ObneTo.Models;
 using System.Data;
 
 namespace ObneTo.Services

@@ -1,5 +1,5 @@
 using EldaNix;
-using EldaNix.AppMasterHelper;
+using static EldaNix.AppMasterHelper;
 using EldaNix.Helpers;
 using System;
 using System.Drawing;

@@ -1,4 +1,4 @@
-using EldaNix.AppMasterHelper;
+using static EldaNix.AppMasterHelper;
 using EldaNix.Helpers;
 using System.Data;
 using System.Data.SQLite;

@@ -1,6 +1,6 @@
 namespace ObneTo
 {
-    partial class frmSubscription
+    partial class frmSubscriptionActivate
     {
         /// <summary>
         ///  Required designer variable.
@@ -631,14 +631,14 @@ namespace ObneTo
             this.label15.Text = "Subscription Management";
             this.label15.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
-            // frmSubscription
+            // frmSubscriptionActivate
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(751, 635);
             this.Controls.Add(this.panel1);
             this.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
-            this.Name = "frmSubscription";
+            this.Name = "frmSubscriptionActivate";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Subscription Management";
             this.Load += new System.EventHandler(this.frmSubscription_Load);

@@ -7,7 +7,7 @@ using EldaNix;
 
 namespace ObneTo
 {
-    public partial class frmSubscription : Form
+    public partial class frmSubscriptionActivate : Form
     {
         private DataTable _plans;
         private DataRow _selectedPlan;
@@ -23,7 +23,7 @@ namespace ObneTo
         // optional: if you pass userId to open
         public string TargetUserId { get; set; }
 
-        public frmSubscription()
+        public frmSubscriptionActivate()
         {
             InitializeComponent();
         }

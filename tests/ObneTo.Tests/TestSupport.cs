@@ -1,0 +1,57 @@
+using System.Reflection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ObneTo.Tests
+{
+    /// <summary>
+    /// Each test class runs in a fresh folder of its own: the program keeps its database under the current folder
+    /// (ZenneLor_Hybrid/ObneTo/Database/school.db). Message boxes are answered (OK / Yes) and their texts kept,
+    /// so that a handler under test runs through as a user clicking on would.
+    /// </summary>
+    public abstract class ProgramTest : IDisposable
+    {
+        private static readonly string home = Environment.CurrentDirectory;
+        private readonly System.Windows.Forms.Timer answerer = new() { Interval = 50 };
+        protected readonly List<string> Messages = new();
+
+        protected ProgramTest()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "nordeno-tests", GetType().Name + "-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.CurrentDirectory = folder;
+            answerer.Tick += (s, e) => AnswerMessageBoxes();
+            answerer.Start();
+        }
+
+        private void AnswerMessageBoxes()
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                var text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(box);
+                Messages.Add(text?.ToString() ?? box.Text);
+                var buttons = box.Controls.OfType<Button>().ToList();
+                var yes = buttons.FirstOrDefault(b => b.DialogResult is DialogResult.Yes or DialogResult.OK)
+                    ?? buttons.FirstOrDefault(b => b.Text.Replace("&", "") is "Yes" or "OK");
+                if (yes != null) yes.PerformClick(); else box.Close();
+            }
+        }
+
+        /// <summary>Calls a form's private handler (a click, a load) as the form's own events do.</summary>
+        protected static void Invoke(object form, string handler, EventArgs args = null) =>
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .Invoke(form, new object[] { form, args ?? EventArgs.Empty });
+
+        /// <summary>A private field of a form (a control, a value).</summary>
+        protected static T Field<T>(object form, string name) =>
+            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+
+        public virtual void Dispose()
+        {
+            answerer.Stop();
+            answerer.Dispose();
+            Environment.CurrentDirectory = home;
+        }
+    }
+}
