@@ -336,6 +336,7 @@ CREATE TABLE IF NOT EXISTS UserManagement (
                     AadhaarNo TEXT,
                     Class TEXT,
                     Section TEXT,
+                    RollNo TEXT,
                     FatherName TEXT,
                     FatherAadhaarNo TEXT,
                     MotherName TEXT,
