@@ -47,6 +47,30 @@ namespace ObneTo.Tests
         protected static T Field<T>(object form, string name) =>
             (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
 
+        /// <summary>The session FinishLogin sets for a logged-in user (Admin sees every module).</summary>
+        protected static void LoginAs(string userId, string userName, string role = "Admin")
+        {
+            EldaNix.AppSession.Reset();
+            EldaNix.AppSession.IsLoggedIn = true;
+            EldaNix.AppSession.UserId = userId;
+            EldaNix.AppSession.UserName = userName;
+            EldaNix.AppSession.UserRole = role;
+        }
+
+        /// <summary>Opens the dashboard and, through its own OpenModule, one module; returns the module's form.</summary>
+        protected static Form OpenModule(string module, out frmDashboard dashboard)
+        {
+            dashboard = new frmDashboard();
+            dashboard.Show();
+            Application.DoEvents();
+            Invoke(dashboard, "OpenModule", module);
+            Application.DoEvents();
+            return Field<Panel>(dashboard, "panelContainer").Controls.OfType<Form>().FirstOrDefault();
+        }
+
+        private static void Invoke(object form, string method, string argument) =>
+            form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { argument });
+
         public virtual void Dispose()
         {
             answerer.Stop();
