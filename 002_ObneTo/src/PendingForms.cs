@@ -2,8 +2,6 @@
 // that writes it for real takes it out of this file (README.md lists what is still pending).
 namespace ObneTo
 {
-    public class frmRegister : Form { }
-    public class frmOwnerRecovery : Form { }
     public class frmSubscriptionDetails : Form { }
     public class frmUserProfile : Form { public string UserId; }
     public class frmChangePassword : Form { public string UserId; }

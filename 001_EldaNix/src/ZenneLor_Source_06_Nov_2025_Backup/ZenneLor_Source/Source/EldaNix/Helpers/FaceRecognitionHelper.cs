@@ -208,7 +208,7 @@ namespace EldaNix.Helpers
                         using var bmp = BitmapConverter.ToBitmap(mat);
                         var (id, conf) = RecognizeFace(bmp);
 
-                        if (id == expectedUserId && conf < 80)
+                        if ((expectedUserId == -1 || id == expectedUserId) && conf < 80)
                             return true;
 
                         Application.DoEvents();

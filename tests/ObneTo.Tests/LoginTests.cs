@@ -1,0 +1,192 @@
+using EldaNix;
+using EldaNix.Helpers;
+using Xunit;
+
+namespace ObneTo.Tests
+{
+    public class LoginTests : ProgramTest
+    {
+        private readonly frmLogin login;
+        private readonly System.Windows.Forms.Timer dialogWatch = new() { Interval = 50 };
+        private readonly HashSet<Form> seen = new();
+        private readonly List<string> dialogs = new();   // the dialogs that opened (by type name)
+        private Action<Form> inDialog;                     // runs in the next dialog; without it a dialog is closed
+
+        public LoginTests()
+        {
+            AppSession.Reset();
+            login = Program.Start();
+            login.Show();
+            dialogWatch.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.GetType().Name != "MessageBoxForm" && seen.Add(f)).ToList())
+                {
+                    dialogs.Add(f.GetType().Name);
+                    var act = inDialog; inDialog = null;
+                    if (act != null) act(f); else f.Close();
+                }
+            };
+            dialogWatch.Start();
+        }
+
+        public override void Dispose()
+        {
+            dialogWatch.Dispose();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            base.Dispose();
+        }
+
+        private static void AddUser(string name, string pass, string role = "User", string mobile = "9876543210", string email = "owner@school.test") =>
+            AppMasterHelper.Database.ExecuteNonQuery("INSERT INTO UserManagement (UserId, UserName, Password, Mobile, Email, Role, IsActive) VALUES (@id, @u, @p, @m, @e, @r, 1)",
+                ("@id", "U-" + name), ("@u", name), ("@p", pass), ("@m", mobile), ("@e", email), ("@r", role));
+
+        // The licence the owner holds for this machine (as the super admin would have issued it)
+        private static void AddLicence() =>
+            AppMasterHelper.Database.ExecuteNonQuery(@"INSERT INTO SubscriptionInfo (UserName, UserId, SchoolName, MachineId, LicenseKey, StartDate, ExpiryDate, LastCheckedDate)
+                VALUES ('owner', 1, 'School', @m, 'KEY', '2026-01-01', '2099-12-31', '2026-01-01')", ("@m", MachineHelper.GetMachineId()));
+
+        private static long Licences() => AppMasterHelper.Database.ExecuteScalar<long>("SELECT COUNT(*) FROM SubscriptionInfo");
+
+        private static T Open<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault(f => !f.IsDisposed && f.Visible);
+
+        private static void Type(Form form, string box, string text) => Field<TextBox>(form, box).Text = text;
+
+        private void Login(Form form, string user, string pass)
+        {
+            Type(form, "txtUser", user);
+            Type(form, "txtPassword", pass);
+            Invoke(form, "btnLogin_Click");
+        }
+
+        private void WaitFor(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(20); }
+            Assert.True(done());
+        }
+
+        [Fact]
+        public void PasswordLogin_MeetsTheSubscriptionCheck_ThenOpensTheDashboard()
+        {
+            AddUser("asha", "pw1");
+
+            Login(login, "asha", "pw1");
+            Assert.Contains(Messages, m => m.Contains("Subscription Not Activated") && m.Contains("No subscription found for this machine."));
+            Assert.Equal(new[] { "frmSubscriptionActivate" }, dialogs);
+            Assert.Equal(0, Licences());
+            Assert.Equal("asha", AppSession.UserName);
+            Assert.True(login.Visible);
+
+            AddLicence();
+            Login(login, "9876543210", "pw1");   // the mobile number names the user too
+            Assert.Contains("✅ Login Success (Password)", Messages);
+            Assert.NotNull(Open<frmDashboard>());
+            Assert.True(login.IsDisposed);
+        }
+
+        [Fact]
+        public void PasswordLogin_Refusals_AndTheWindowsSmallJobs()
+        {
+            AddUser("asha", "pw1");
+            Login(login, "asha", "wrong");
+            Login(login, "", "pw1");
+            Login(login, "asha", "");
+            Invoke(login, "btnGuestLogin_Click");
+            Invoke(login, "lnkForgot_Click");
+            Invoke(login, "linkForgotUserId_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(new[] { "❌ Wrong Username / Password", "Enter Username / Email / Mobile", "Enter password OR use Face/Fingerprint OR OTP",
+                "❌ Guest login disabled. Subscription required.", "Forgot Password → Use OTP", "Contact Admin" }, Messages);
+            Assert.False(AppSession.IsLoggedIn && AppSession.UserName == "asha");
+
+            var pass = Field<TextBox>(login, "txtPassword");
+            Invoke(login, "btnTogglePassword_Click");
+            Assert.Equal('\0', pass.PasswordChar);
+            Invoke(login, "btnTogglePassword_Click");
+            Assert.Equal('●', pass.PasswordChar);
+        }
+
+        [Fact]
+        public void FaceLogin_WithoutCamera_SaysSo_AndRefuses()
+        {
+            // the face data set up as the program asks ("place at"), from Debian's opencv-data
+            Directory.CreateDirectory("ZenneLor_Hybrid/App_Data/FaceTraining");
+            File.Copy("/usr/share/opencv4/haarcascades/haarcascade_frontalface_default.xml", "ZenneLor_Hybrid/App_Data/FaceTraining/haarcascade_frontalface_default.xml");
+            AddUser("asha", "pw1");
+            Type(login, "txtUser", "asha");
+            Invoke(login, "btnFaceLogin_Click");
+            Assert.Equal(new[] { "Camera not detected", "❌ Face not matched" }, Messages);
+            Assert.False(AppSession.IsLoggedIn);
+        }
+
+        [Fact]
+        public void Register_FromTheLoginWindow_SavesAUser_ThatThenLogsIn()
+        {
+            Invoke(login, "btnBack_Click");
+            Application.DoEvents();
+            var reg = Open<frmRegister>();
+            Assert.True(login.IsDisposed);
+            Type(reg, "txtUserName", "ravi");
+            Type(reg, "txtPassword", "secret");
+            Type(reg, "txtMobile", "9123456789");
+            Type(reg, "txtEmail", "ravi@school.test");
+            Invoke(reg, "btnSave_Click");
+            Assert.Contains("✅ Registered successfully! Please login.", Messages);
+            Assert.True(reg.IsDisposed);
+
+            var row = AppMasterHelper.Database.GetDataTable("SELECT * FROM UserManagement WHERE UserName = 'ravi'").Rows[0];
+            Assert.Equal(("secret", "User", 1L, "9123456789", "ravi@school.test"), ((string)row["Password"], (string)row["Role"], (long)row["IsActive"], (string)row["Mobile"], (string)row["Email"]));
+
+            var next = Open<frmLogin>();
+            Login(next, "ravi", "secret");
+            Assert.Contains(Messages, m => m.Contains("Subscription Not Activated"));
+            Assert.Equal("ravi", AppSession.UserName);
+        }
+
+        [Fact]
+        public void Register_AsADialog_RefusesADuplicateName_AndLeavesTheCallerInCharge()
+        {
+            AddUser("asha", "pw1");
+            inDialog = f =>
+            {
+                Type(f, "txtUserName", "asha");
+                Type(f, "txtPassword", "other");
+                Invoke(f, "btnSave_Click");
+                Type(f, "txtUserName", "");
+                Invoke(f, "btnSave_Click");
+                Type(f, "txtUserName", "meena");
+                Invoke(f, "btnSave_Click");
+            };
+            using (var reg = new frmRegister()) reg.ShowDialog();
+
+            Assert.Equal(new[] { "❌ User Name already exists", "⚠ Enter User Name and Password", "✅ Registered successfully! Please login." }, Messages);
+            Assert.Equal("pw1", AppMasterHelper.Database.ExecuteScalar<string>("SELECT Password FROM UserManagement WHERE UserName = 'asha'"));
+            Assert.True(UserAuthHelper.LoginWithPassword("meena", "other"));
+            Assert.Single(Application.OpenForms.OfType<frmLogin>());
+        }
+
+        [Fact]
+        public void OwnerRecovery_OpensOnCtrlShiftR_AndServesOnlyTheOwner()
+        {
+            var msg = new Message();
+            login.GetType().GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(login, new object[] { msg, Keys.Control | Keys.Shift | Keys.R });
+            Assert.Equal(new[] { "frmOwnerRecovery" }, dialogs);
+
+            AddUser("clerk", "pw1");
+            AddUser("owner", "pw1", "Admin", mobile: "123");
+            using var rec = new frmOwnerRecovery();
+            rec.Show();
+            Type(rec, "txtUser", "clerk");
+            Invoke(rec, "btnSendOtp_Click");
+            Type(rec, "txtUser", "nobody");
+            Invoke(rec, "btnSendOtp_Click");
+            Type(rec, "txtUser", "owner");
+            Invoke(rec, "btnSendOtp_Click");
+            Type(rec, "txtOtp", "123456");
+            Type(rec, "txtNewPassword", "new");
+            Invoke(rec, "btnReset_Click");
+            Assert.Equal(new[] { "❌ Owner account not found", "❌ Owner account not found", "⚠ No valid mobile on this account", "❌ Wrong OTP" }, Messages);
+            Assert.True(UserAuthHelper.LoginWithPassword("owner", "pw1"));
+        }
+    }
+}
