@@ -106,6 +106,22 @@ namespace ObneTo.Tests
         }
 
         [Fact]
+        public void Otp_TheCodesOwnChecks_RefuseBadInputAndWrongCodes()
+        {
+            Type(login, "txtUser", "asha");
+            Type(login, "txtMobile", "98765");
+            Invoke(login, "btnSendOtp_Click");
+            Field<ComboBox>(login, "cboOtpMode").SelectedItem = "Email";
+            Type(login, "txtEmail", "not-an-email");
+            Invoke(login, "btnSendOtp_Click");
+            Type(login, "txtOtp", "123456");
+            Invoke(login, "btnVerifyOtp_Click");
+            Invoke(login, "btnLogin_Click");
+            Assert.Equal(new[] { "Enter valid mobile", "Enter valid email", "Invalid OTP", "❌ Wrong OTP" }, Messages);
+            Assert.False(AppSession.IsLoggedIn);
+        }
+
+        [Fact]
         public void FaceLogin_WithoutCamera_SaysSo_AndRefuses()
         {
             // the face data set up as the program asks ("place at"), from Debian's opencv-data
