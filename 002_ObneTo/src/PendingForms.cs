@@ -7,7 +7,6 @@ namespace ObneTo
     public class frmSubscriptionDetails : Form { }
     public class frmUserProfile : Form { public string UserId; }
     public class frmChangePassword : Form { public string UserId; }
-    public class frmSuperAdminChangePassword : Form { public string SuperAdminUserName; }
     public class frmAdmission : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
@@ -19,8 +18,6 @@ namespace ObneTo
 
 namespace ObneTo.Forms
 {
-    public class frmSubscriptionApprovals : Form { }
-    public class frmSubscriptionList : Form { }
 }
 
 namespace ZenneLor

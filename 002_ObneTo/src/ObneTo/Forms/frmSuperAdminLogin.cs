@@ -33,7 +33,7 @@ namespace ObneTo
                 MessageBox.Show("✅ SuperAdmin Login Success");
 
                 new frmSuperAdminDashboard().Show();
-                _loginForm.Close();
+                _loginForm.BeginInvoke((Action)_loginForm.Close);
                 this.Close();
             }
             else
@@ -94,7 +94,7 @@ namespace ObneTo
         }
 
         // ===================== SHA256 =====================
-        private string ComputeSHA256(string input)
+        internal static string ComputeSHA256(string input)
         {
             using (SHA256 sha = SHA256.Create())
             {
