@@ -4,9 +4,6 @@ namespace ObneTo
 {
     public class frmRegister : Form { }
     public class frmOwnerRecovery : Form { }
-    public class frmSubscriptionDetails : Form { }
-    public class frmUserProfile : Form { public string UserId; }
-    public class frmChangePassword : Form { public string UserId; }
     public class frmSuperAdminChangePassword : Form { public string SuperAdminUserName; }
     public class frmAdmission : Form { }
     public class frmSystemSettings : Form { }

@@ -88,7 +88,7 @@ namespace ObneTo.Forms
         {
             using var con = DatabaseHelper.GetConnection();
             con.Open();
-            using var cmd = new SQLiteCommand("SELECT SUM(PaidAmount) FROM FeeCollection", con);
+            using var cmd = new SQLiteCommand("SELECT SUM(AmountPaid) FROM FeeCollection", con);
             var r = cmd.ExecuteScalar();
             return r == DBNull.Value ? 0 : Convert.ToDecimal(r);
         }

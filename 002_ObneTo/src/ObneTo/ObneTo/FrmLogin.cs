@@ -182,6 +182,7 @@ namespace ObneTo
             AppSession.UserId = u.UserId;
             AppSession.UserName = u.UserName;
             AppSession.UserRole = u.Role;
+            AppSession.MachineId = MachineHelper.GetMachineId();
 
             // ✅ Super Admin opens the dashboard without the subscription check
             if (u.Role == "SuperAdmin")

@@ -272,6 +272,7 @@ namespace ObneTo
             this.dtStartDate.Name = "dtStartDate";
             this.dtStartDate.Size = new System.Drawing.Size(125, 23);
             this.dtStartDate.TabIndex = 18;
+            this.dtStartDate.ValueChanged += new System.EventHandler(this.dtStartDate_ValueChanged);
             // 
             // label14
             // 

@@ -32,6 +32,7 @@ namespace ObneTo
         {
             try
             {
+                AppSession.PaymentApproved = AppMasterHelper.Database.ExecuteScalar<int>("SELECT IFNULL(PaymentApproved,0) FROM UserManagement WHERE UserId=@u", ("@u", AppSession.UserId));
                 if (EldaNix.AppSession.UserRole == "Admin" &&
                     EldaNix.AppSession.PaymentApproved == 0)
                 {
@@ -233,7 +234,7 @@ namespace ObneTo
                 DateTime end = start.AddMonths(months + bonus).AddDays(-1);
                 dtEndDate.Format = DateTimePickerFormat.Long;
                 dtEndDate.Value = end;
-                dtEndDate.Text = end.ToString("yyyy-MM-dd");
+                dtEndDate.Text = end.ToLongDateString();
             }
 
             lblTotalVal.Text = "₹" + total.ToString("0.00");
@@ -509,21 +510,9 @@ WHERE UserId = @id;";
 
         private Image GenerateQrPlaceholder(string text)
         {
-            // Return a simple bitmap with text (no library required)
-            var bmp = new Bitmap(260, 260);
-            using (var g = Graphics.FromImage(bmp))
-            {
-                g.Clear(Color.White);
-                using (var pen = new Pen(Color.Black, 3))
-                    g.DrawRectangle(pen, 3, 3, bmp.Width - 6, bmp.Height - 6);
-
-                using (var f = new Font("Consolas", 10))
-                {
-                    g.DrawString("QR PLACEHOLDER", new Font("Segoe UI", 12, FontStyle.Bold), Brushes.Black, new PointF(40, 30));
-                    g.DrawString(text, f, Brushes.Black, new RectangleF(10, 70, bmp.Width - 20, bmp.Height - 80));
-                    return bmp;
-                }
-            }
+            using (var generator = new QRCoder.QRCodeGenerator())
+            using (var code = new QRCoder.QRCode(generator.CreateQrCode(text, QRCoder.QRCodeGenerator.ECCLevel.Q)))
+                return code.GetGraphic(5);
         }
 
         // ---------------- SCREENSHOT UPLOAD (WEBSITE FLOW) ----------------

@@ -203,6 +203,7 @@ namespace ObneTo
             Text = "Nordeno School ERP - Dashboard";
             WindowState = System.Windows.Forms.FormWindowState.Maximized;
             Load += frmDashboard_Load;
+            FormClosing += frmDashboard_FormClosing;
             panelHeader.ResumeLayout(false);
             tableLayoutPanel1.ResumeLayout(false);
             tableLayoutPanel1.PerformLayout();

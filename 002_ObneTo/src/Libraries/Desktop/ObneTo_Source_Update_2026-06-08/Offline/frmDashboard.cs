@@ -476,7 +476,7 @@ namespace ObneTo
 
                     bool hasAccess = false;
 
-                    foreach (Control sub in panelMenu.Controls)
+                    foreach (Control sub in new[] { panelMenu.Controls[panelMenu.Controls.GetChildIndex(btn) - 1] })
                     {
                         if (sub is Panel subPanel)
                         {
@@ -1040,7 +1040,7 @@ namespace ObneTo
             }
             catch { }
 
-            Environment.Exit(0);
+            if (e.CloseReason != CloseReason.ApplicationExitCall) Environment.Exit(0);
         }
 
         private void btnTheme_Click(object? sender, EventArgs e)
