@@ -1,4 +1,5 @@
 using System.Data;
+using System.Diagnostics;
 using System.Reflection;
 using EldaNix;
 using EldaNix.Helpers;
@@ -183,6 +184,41 @@ namespace ObneTo.Tests
             Assert.True(dash.IsDisposed);
             Assert.Empty(Application.OpenForms.OfType<frmDashboard>());
             Assert.Null(typeof(ObneTo.Services.BackgroundSyncService).GetField("_timer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+        }
+
+        /// <summary>Runs C# lines in a program of their own (Mono's csharp shell) in this test's folder: the dashboard's
+        /// closing ends the process it runs in. Returns what it printed.</summary>
+        private static string RunInOwnProcess(string lines)
+        {
+            string bin = Path.GetDirectoryName(new Uri(typeof(frmDashboard).Assembly.CodeBase).LocalPath);
+            File.WriteAllText("run.cs", "using System.Windows.Forms;\n" + lines);
+            var start = new ProcessStartInfo("csharp", $"-r:{bin}/ObneTo.exe -r:{bin}/EldaNix.dll -r:System.Windows.Forms run.cs") { UseShellExecute = false, RedirectStandardOutput = true };
+            using var process = Process.Start(start);
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+
+        private const string OpenDashboard = "EldaNix.AppSession.IsLoggedIn = true; EldaNix.AppSession.UserId = \"U1\"; EldaNix.AppSession.UserName = \"owner\"; EldaNix.AppSession.UserRole = \"Admin\";\n" +
+            "var dash = new ObneTo.frmDashboard(); dash.Show(); Application.DoEvents();\n";
+
+        [Fact]
+        public void ClosingTheDashboard_EndsTheProgram_EvenWithAnotherWindowOpen()
+        {
+            string output = RunInOwnProcess(OpenDashboard + "new Form().Show(); dash.Close(); Application.DoEvents(); System.Console.WriteLine(\"still running\");");
+            Assert.Contains("Background Sync Service Stopped", output);
+            Assert.DoesNotContain("still running", output);
+        }
+
+        [Fact]
+        public void Logout_StartsTheProgramAgain()
+        {
+            string output = RunInOwnProcess("if (System.IO.File.Exists(\"first-run\")) { System.Console.WriteLine(\"started again\"); System.Environment.Exit(0); }\n" +
+                "System.IO.File.WriteAllText(\"first-run\", \"\");\n" + OpenDashboard +
+                "dash.GetType().GetMethod(\"DoLogout\", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dash, null);\n" +
+                "System.Console.WriteLine(\"logged out: \" + dash.IsDisposed);");
+            Assert.Contains("logged out: True", output);
+            Assert.Contains("started again", output);
         }
 
         [Fact]

@@ -535,7 +535,7 @@ namespace ObneTo
             {
                 Text = mainTitle,
                 Dock = DockStyle.Top,
-                Height = 25,
+                Height = 30,
                 FlatStyle = FlatStyle.Flat,
                 FlatAppearance = { BorderSize = 0 },
                 TextAlign = ContentAlignment.MiddleLeft,
