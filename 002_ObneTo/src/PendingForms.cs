@@ -2,10 +2,6 @@
 // that writes it for real takes it out of this file (README.md lists what is still pending).
 namespace ObneTo
 {
-    public class frmSubscriptionDetails : Form { }
-    public class frmUserProfile : Form { public string UserId; }
-    public class frmChangePassword : Form { public string UserId; }
-    public class frmSuperAdminChangePassword : Form { public string SuperAdminUserName; }
     public class frmAdmission : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
@@ -17,8 +13,6 @@ namespace ObneTo
 
 namespace ObneTo.Forms
 {
-    public class frmSubscriptionApprovals : Form { }
-    public class frmSubscriptionList : Form { }
 }
 
 namespace ZenneLor
