@@ -8,10 +8,8 @@ namespace ObneTo
     public class frmUserProfile : Form { public string UserId; }
     public class frmChangePassword : Form { public string UserId; }
     public class frmSuperAdminChangePassword : Form { public string SuperAdminUserName; }
-    public class frmAdmission : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmStudentList : Form { }
     public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }

@@ -381,6 +381,7 @@ CREATE TABLE IF NOT EXISTS UserManagement (
                 CREATE TABLE IF NOT EXISTS StudentMarks (
                     MarkId INTEGER PRIMARY KEY AUTOINCREMENT,
                     StudentId TEXT,
+                    Semester INTEGER,
                     ExamName TEXT,
                     Subject TEXT,
                     MaxMarks REAL,

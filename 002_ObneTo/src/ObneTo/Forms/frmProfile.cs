@@ -34,6 +34,7 @@ namespace ObneTo.Forms
                 LoadStateCountry();
                 LoadClasses();
                 LoadStudents("");
+                if (Tag != null) LoadStudentById(Tag.ToString());
 
                 // Photo preview settings
                 picPhoto.SizeMode = PictureBoxSizeMode.Zoom;

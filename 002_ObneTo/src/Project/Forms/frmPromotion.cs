@@ -279,8 +279,9 @@ namespace ObneTo.Forms
                 frm.Tag = id;
                 frm.TopLevel = false;
                 frm.Dock = DockStyle.Fill;
-                ((Form)this.TopLevelControl).Controls["panelContainer"].Controls.Clear();
-                ((Form)this.TopLevelControl).Controls["panelContainer"].Controls.Add(frm);
+                Control panelContainer = ((Form)this.TopLevelControl).Controls["panelContainer"]; // before Clear takes this form out of it
+                panelContainer.Controls.Clear();
+                panelContainer.Controls.Add(frm);
                 frm.Show();
             }
         }
