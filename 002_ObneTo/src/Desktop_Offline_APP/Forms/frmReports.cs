@@ -69,7 +69,7 @@ namespace ObneTo.Forms
             dgvReports.MultiSelect = false;
             dgvReports.RowHeadersVisible = true;
             dgvReports.RowHeadersWidth = 30;
-            dgvReports.RowTemplate.Height = 18;
+            dgvReports.RowTemplate.Height = 22;
             dgvReports.GridColor = Color.LightGray;
             dgvReports.AlternatingRowsDefaultCellStyle.BackColor = Color.AliceBlue;
             dgvReports.ColumnHeadersDefaultCellStyle.Font = new Font("Segoe UI", 10, FontStyle.Bold);

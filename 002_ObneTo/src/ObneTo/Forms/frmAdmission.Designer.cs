@@ -38,7 +38,7 @@ namespace ObneTo.Forms
             txtAadhaar = new TextBox();
             txtSRN = new TextBox();
             txtApaar = new TextBox();
-            picPhoto = new PictureBox { Location = new Point(800, 45), Size = new Size(110, 130) };
+            picPhoto = new PictureBox { Location = new Point(705, 45), Size = new Size(110, 130) };
             btnSave = new Button { Text = "💾 Save", Location = new Point(20, 400), Size = new Size(110, 35) };
             btnClear = new Button { Text = "🗑 Clear", Location = new Point(140, 400), Size = new Size(110, 35) };
             btnClose = new Button { Text = "❌ Close", Location = new Point(260, 400), Size = new Size(110, 35) };
@@ -55,15 +55,16 @@ namespace ObneTo.Forms
                 "Pin Code:", "State:", "Country:", "Aadhaar No:", "SRN No:", "Apaar ID:" };
             for (int i = 0; i < fields.Length; i++)
             {
-                int x = 20 + i % 4 * 190, y = 50 + i / 4 * 55;
+                int x = 20 + i % 4 * 170, y = 50 + i / 4 * 55;
                 Controls.Add(new Label { Text = labels[i], AutoSize = true, Location = new Point(x, y) });
                 fields[i].Location = new Point(x, y + 18);
-                fields[i].Size = new Size(170, 23);
+                fields[i].Size = new Size(155, 23);
                 Controls.Add(fields[i]);
             }
-            Controls.Add(new Label { Text = "Photo (click):", AutoSize = true, Location = new Point(800, 27) });
+            Controls.Add(new Label { Text = "Photo (click):", AutoSize = true, Location = new Point(705, 27) });
             Controls.AddRange(new Control[] { lblTitle, picPhoto, btnSave, btnClear, btnClose });
 
+            AutoScaleDimensions = new SizeF(7F, 15F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(940, 460);
             Font = new Font("Segoe UI", 9F);

@@ -20,15 +20,17 @@ namespace ObneTo.Forms
             lblTotal = new Label { AutoSize = true, Location = new Point(440, 53) };
             dgvStudents = new DataGridView
             {
-                Location = new Point(20, 85), Size = new Size(900, 420),
-                Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
+                Dock = DockStyle.Fill,
                 ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect,
                 AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
             };
             txtSearch.TextChanged += txtSearch_TextChanged;
-            Controls.AddRange(new Control[] { lblTitle, txtSearch, lblTotal, dgvStudents });
+            pnlTop = new Panel { Dock = DockStyle.Top, Height = 85 };
+            pnlTop.Controls.AddRange(new Control[] { lblTitle, txtSearch, lblTotal });
+            Controls.AddRange(new Control[] { dgvStudents, pnlTop });
 
+            AutoScaleDimensions = new SizeF(7F, 15F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(940, 520);
             Font = new Font("Segoe UI", 9F);
@@ -41,5 +43,6 @@ namespace ObneTo.Forms
         private Label lblTitle, lblTotal;
         private TextBox txtSearch;
         private DataGridView dgvStudents;
+        private Panel pnlTop;
     }
 }
