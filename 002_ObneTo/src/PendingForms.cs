@@ -4,10 +4,8 @@ namespace ObneTo
 {
     public class frmRegister : Form { }
     public class frmOwnerRecovery : Form { }
-    public class frmAdmission : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmStudentList : Form { }
     public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }
