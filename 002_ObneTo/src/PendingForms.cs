@@ -22,8 +22,6 @@ namespace ZenneLor
     public class frmExamSetup : Form { }
     public class frmResult : Form { }
     public class frmPayrollReports : Form { }
-    public class frmExpense : Form { }
-    public class frmAccountsReport : Form { }
     public class frmRouteSetup : Form { }
     public class frmExperienceCertificate : Form { }
     public class frmSchoolLetterPad : Form { }

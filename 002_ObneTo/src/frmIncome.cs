@@ -75,7 +75,9 @@ ORDER BY IncomeDate DESC";
 INSERT INTO Income_Master
 (IncomeDate,IncomeHead,Description,Amount,PaymentMode,ReferenceNo,IsDeleted,CreatedOn)
 VALUES
-(@d,@h,@desc,@a,@pm,@ref,0,@dt)
+(@d,@h,@desc,@a,@pm,@ref,0,@dt);
+INSERT INTO Ledger (EntryDate,EntryType,Head,Description,Debit,Credit,ReferenceNo,CreatedOn)
+VALUES (@d,'Income',@h,@desc,0,@a,@ref,@dt);
 "
                 : @"
 UPDATE Income_Master SET
