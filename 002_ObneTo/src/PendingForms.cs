@@ -2,10 +2,8 @@
 // that writes it for real takes it out of this file (README.md lists what is still pending).
 namespace ObneTo
 {
-    public class frmAdmission : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmStudentList : Form { }
     public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }
@@ -20,8 +18,6 @@ namespace ZenneLor
     public class frmExamSetup : Form { }
     public class frmResult : Form { }
     public class frmPayrollReports : Form { }
-    public class frmExpense : Form { }
-    public class frmAccountsReport : Form { }
     public class frmRouteSetup : Form { }
     public class frmExperienceCertificate : Form { }
     public class frmSchoolLetterPad : Form { }
