@@ -1,5 +1,6 @@
 using EldaNix;
 using EldaNix.Helpers;
+using StandIns;
 using Xunit;
 
 namespace ObneTo.Tests
@@ -57,6 +58,10 @@ namespace ObneTo.Tests
             Type(form, "txtPassword", pass);
             Invoke(form, "btnLogin_Click");
         }
+
+        private void PressKeys(Keys keys) =>
+            login.GetType().GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(login, new object[] { new Message(), keys });
 
         private void WaitFor(Func<bool> done)
         {
@@ -122,6 +127,93 @@ namespace ObneTo.Tests
         }
 
         [Fact]
+        public void OtpBySms_ReachesTheGateway_VerifiesAndLogsIn()
+        {
+            AddUser("asha", "pw1");
+            AddLicence();
+            using var sms = SmsGateway.Start();
+            AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET ApiBaseUrl = @u", ("@u", sms.Url));
+            Type(login, "txtUser", "asha");
+            Type(login, "txtMobile", "9876543210");
+            Invoke(login, "btnSendOtp_Click");
+            WaitFor(() => Messages.Contains("✅ OTP Sent"));
+
+            var sent = Assert.Single(sms.Messages);
+            Assert.Equal("9876543210", sent.Mobile);
+            Assert.Matches("^OTP: [0-9]{6}$", sent.Message);
+            Type(login, "txtOtp", sent.Message.Substring(5));
+            Invoke(login, "btnVerifyOtp_Click");
+            Invoke(login, "btnLogin_Click");
+            Assert.Equal(new[] { "✅ OTP Sent", "OTP Verified", "✅ Login Success (OTP)" }, Messages);
+            Assert.NotNull(Open<frmDashboard>());
+        }
+
+        [Fact]
+        public void OtpByEmail_ReachesTheMailServer_AndLogsIn()
+        {
+            AddUser("asha", "pw1");
+            AddLicence();
+            using var mail = MailServer.Start();
+            AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET MailProvider = @h, Email = 'office@school.test', MailAppPassword = 'app-pw'", ("@h", mail.Host));
+            AppHelper.IsOnlineMode = true;
+            try
+            {
+                Field<ComboBox>(login, "cboOtpMode").SelectedItem = "Email";
+                Type(login, "txtUser", "asha@school.test");
+                Type(login, "txtEmail", "asha@school.test");
+                Invoke(login, "btnSendOtp_Click");
+            }
+            finally { AppHelper.IsOnlineMode = false; }
+
+            var sent = Assert.Single(mail.Messages);
+            Assert.Equal(("office@school.test", "Login OTP"), (sent.From, sent.Subject));
+            Assert.Contains("asha@school.test", sent.To);
+            Type(login, "txtOtp", System.Text.RegularExpressions.Regex.Match(sent.Body, "[0-9]{6}").Value);
+            Invoke(login, "btnLogin_Click");
+            Assert.Equal(new[] { "✅ OTP Sent", "✅ Login Success (OTP)" }, Messages);
+        }
+
+        [Fact]
+        public void FingerprintLogin_CapturesThroughTheRdService_AndShowsItsError()
+        {
+            AddUser("asha", "pw1");
+            AddLicence();
+            using var rd = MorphoRdService.Start();
+            Type(login, "txtUser", "asha");
+            rd.Fail = true;
+            Invoke(login, "btnFingerLogin_Click");
+            Assert.StartsWith("ERROR:", Messages.Single());
+            rd.Fail = false;
+            Invoke(login, "btnFingerLogin_Click");
+            Assert.Equal("✅ Login Success (Fingerprint)", Messages.Last());
+            Assert.Equal(new[] { "CAPTURE", "CAPTURE" }, rd.Requests.Select(r => r.Method));
+        }
+
+        [Fact]
+        public void OwnerRecovery_SetsANewPassword_ThatLogsInAndMeetsTheSubscriptionCheck()
+        {
+            AddUser("owner", "lost", "Admin");
+            using var sms = SmsGateway.Start();
+            AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET ApiBaseUrl = @u", ("@u", sms.Url));
+            inDialog = f =>
+            {
+                Type(f, "txtUser", "owner@school.test");
+                Invoke(f, "btnSendOtp_Click");
+                WaitFor(() => Messages.Contains("✅ OTP Sent"));
+                Type(f, "txtOtp", sms.Messages.Single().Message.Substring("Owner Recovery OTP: ".Length));
+                Type(f, "txtNewPassword", "found");
+                Invoke(f, "btnReset_Click");
+            };
+            PressKeys(Keys.Control | Keys.Shift | Keys.R);
+            Assert.Equal("frmOwnerRecovery", dialogs.Single());
+            Assert.Equal("9876543210", sms.Messages.Single().Mobile);
+
+            Login(login, "owner", "found");
+            Assert.Contains(Messages, m => m.Contains("Subscription Not Activated"));
+            Assert.Equal(("Admin", 0L), (AppMasterHelper.Database.ExecuteScalar<string>("SELECT Role FROM UserManagement WHERE UserName = 'owner'"), Licences()));
+        }
+
+        [Fact]
         public void FaceLogin_WithoutCamera_SaysSo_AndRefuses()
         {
             // the face data set up as the program asks ("place at"), from Debian's opencv-data
@@ -181,13 +273,8 @@ namespace ObneTo.Tests
         }
 
         [Fact]
-        public void OwnerRecovery_OpensOnCtrlShiftR_AndServesOnlyTheOwner()
+        public void OwnerRecovery_ServesOnlyTheOwner_WithTheRightOtp()
         {
-            var msg = new Message();
-            login.GetType().GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(login, new object[] { msg, Keys.Control | Keys.Shift | Keys.R });
-            Assert.Equal(new[] { "frmOwnerRecovery" }, dialogs);
-
             AddUser("clerk", "pw1");
             AddUser("owner", "pw1", "Admin", mobile: "123");
             using var rec = new frmOwnerRecovery();
