@@ -12,7 +12,6 @@ namespace ObneTo
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
     public class frmStudentList : Form { }
-    public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }
 }
@@ -27,7 +26,6 @@ namespace ZenneLor
 {
     public class frmExamSetup : Form { }
     public class frmResult : Form { }
-    public class frmPayrollReports : Form { }
     public class frmExpense : Form { }
     public class frmAccountsReport : Form { }
     public class frmRouteSetup : Form { }

@@ -183,7 +183,7 @@ VALUES
                 {
                     cmd.Parameters.AddWithValue("@E", EmployeeId);
 
-                    var reader = cmd.ExecuteReader();
+                    using var reader = cmd.ExecuteReader();
 
                     if (!reader.Read())
                     {

@@ -155,8 +155,8 @@ namespace ObneTo.Forms
 
                 if (dgvStaff.Columns.Count > 0)
                 {
-                    dgvStaff.Columns["StaffID"].HeaderText = "Staff ID";
-                    dgvStaff.Columns["StaffID"].Width = 70;
+                    dgvStaff.Columns["StaffId"].HeaderText = "Staff ID";
+                    dgvStaff.Columns["StaffId"].Width = 70;
                     dgvStaff.Columns["FullName"].HeaderText = "Full Name";
                     dgvStaff.Columns["FullName"].Width = 130;
                     dgvStaff.Columns["FatherName"].HeaderText = "Father Name";
