@@ -6,7 +6,6 @@ namespace ObneTo
     public class frmOwnerRecovery : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }
 }
@@ -19,7 +18,6 @@ namespace ZenneLor
 {
     public class frmExamSetup : Form { }
     public class frmResult : Form { }
-    public class frmPayrollReports : Form { }
     public class frmRouteSetup : Form { }
     public class frmExperienceCertificate : Form { }
     public class frmSchoolLetterPad : Form { }
