@@ -120,7 +120,7 @@ namespace ObneTo.Forms
             // cmbPaymentMode
             // 
             cmbPaymentMode.Font = new Font("Segoe UI", 10F);
-            cmbPaymentMode.Items.AddRange(new object[] { "Cash", "UPI", "Bank", "Cheque" });
+            cmbPaymentMode.Items.AddRange(new object[] { "Cash", "UPI", "Bank Transfer", "Cheque" });
             cmbPaymentMode.Location = new Point(430, 84);
             cmbPaymentMode.Name = "cmbPaymentMode";
             cmbPaymentMode.Size = new Size(110, 25);

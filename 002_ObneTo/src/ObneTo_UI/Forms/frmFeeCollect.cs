@@ -851,7 +851,7 @@ namespace ObneTo.Forms
                     conTemp.Open();
 
                     using (SQLiteCommand cmdGet = new SQLiteCommand(
-                        "SELECT MAX(CAST(SUBSTR(ReceiptNo,6) AS INTEGER)) FROM FeeCollection;", conTemp))
+                        "SELECT MAX(CAST(SUBSTR(ReceiptNo,5) AS INTEGER)) FROM FeeCollection;", conTemp))
                     {
                         object maxResult = cmdGet.ExecuteScalar();
                         int nextNum = (maxResult != null && maxResult != DBNull.Value && int.TryParse(maxResult.ToString(), out int val)) ? val + 1 : 1;
@@ -1187,7 +1187,7 @@ VALUES (@rno, @sid, @sname, @class, @fhead, @famt, @qty, @disc, @amt, @pmode, @p
                         words += "-" + unitsMap[number % 10];
                 }
             }
-            return words.Trim() + " Rupees";
+            return words.Trim().Replace(" Rupees", "") + " Rupees";
         }
 
 
@@ -1207,6 +1207,7 @@ VALUES (@rno, @sid, @sname, @class, @fhead, @famt, @qty, @disc, @amt, @pmode, @p
                     string query = @"
             SELECT 
                 MIN(Id) AS Id,
+                ReceiptNo,
                 StudentId,
                 StudentName,
                 Class,
