@@ -4,14 +4,8 @@ namespace ObneTo
 {
     public class frmRegister : Form { }
     public class frmOwnerRecovery : Form { }
-    public class frmSubscriptionDetails : Form { }
-    public class frmUserProfile : Form { public string UserId; }
-    public class frmChangePassword : Form { public string UserId; }
-    public class frmSuperAdminChangePassword : Form { public string SuperAdminUserName; }
-    public class frmAdmission : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmStudentList : Form { }
     public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }
@@ -19,8 +13,6 @@ namespace ObneTo
 
 namespace ObneTo.Forms
 {
-    public class frmSubscriptionApprovals : Form { }
-    public class frmSubscriptionList : Form { }
 }
 
 namespace ZenneLor
@@ -28,8 +20,6 @@ namespace ZenneLor
     public class frmExamSetup : Form { }
     public class frmResult : Form { }
     public class frmPayrollReports : Form { }
-    public class frmExpense : Form { }
-    public class frmAccountsReport : Form { }
     public class frmRouteSetup : Form { }
     public class frmExperienceCertificate : Form { }
     public class frmSchoolLetterPad : Form { }
