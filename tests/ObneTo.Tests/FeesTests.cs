@@ -48,12 +48,13 @@ namespace ObneTo.Tests
         {
             dialogs.Stop();
             dialogs.Dispose();
+            Application.OpenForms.OfType<frmDashboard>().ToList().ForEach(d => d.Dispose());
             base.Dispose();
         }
 
         private static DataTable Rows(string sql) => AppMasterHelper.Database.GetDataTable(sql);
 
-        private static frmFeeCollect OpenCollectFees(out frmDashboard dashboard) => (frmFeeCollect)OpenModule("Collect Fees", out dashboard);
+        private static frmFeeCollect OpenCollectFees() => (frmFeeCollect)OpenModule("Collect Fees", out _);
 
         /// <summary>Picks a student, adds each fee head (1 month, Monthly) to the pending list and saves the receipt.</summary>
         private void Collect(frmFeeCollect form, string student, string mode, params string[] heads)
@@ -88,7 +89,7 @@ namespace ObneTo.Tests
         [Fact]
         public void FeeStructure_AddsAHead_ThatCollectFeesReadsTheAmountOf()
         {
-            var structure = (frmFeeStructure)OpenModule("Fee Structure", out frmDashboard dashboard);
+            var structure = (frmFeeStructure)OpenModule("Fee Structure", out _);
             Field<ComboBox>(structure, "cmbClass").SelectedItem = "5";
             Field<ComboBox>(structure, "cmbHeadName").Text = "Bus Fee";
             Field<TextBox>(structure, "txtAmount").Text = "650";
@@ -98,18 +99,17 @@ namespace ObneTo.Tests
             Assert.Equal(1L, AppMasterHelper.Database.ExecuteScalar<long>("SELECT COUNT(*) FROM FeeHeadMaster WHERE HeadName = 'Bus Fee';"));
             Assert.Equal(4, Field<DataGridView>(structure, "dgvFeeHeads").Rows.Count);
 
-            var collect = OpenCollectFees(out dashboard);
+            var collect = OpenCollectFees();
             Field<ComboBox>(collect, "cmbStudent").SelectedItem = "S1 - Asha Rao";
             Field<ComboBox>(collect, "cmbFeeHead").SelectedItem = "Bus Fee";
             Assert.Equal("5", Field<ComboBox>(collect, "cmbClass").Text);
             Assert.Equal("650.00", Field<Label>(collect, "lblFeeAmt").Text);
-            dashboard.Dispose();
         }
 
         [Fact]
         public void FeeStructure_RefusesADuplicate_UpdatesDeletesSearchesAndExports()
         {
-            var structure = (frmFeeStructure)OpenModule("Fee Structure", out frmDashboard dashboard);
+            var structure = (frmFeeStructure)OpenModule("Fee Structure", out _);
             var grid = Field<DataGridView>(structure, "dgvFeeHeads");
             Field<ComboBox>(structure, "cmbClass").SelectedItem = "5";
             Field<ComboBox>(structure, "cmbHeadName").Text = "Tuition Fee";
@@ -140,13 +140,12 @@ namespace ObneTo.Tests
 
             Invoke(structure, "btnPrint_Click");
             Assert.Contains("Print", dialogTitles);
-            dashboard.Dispose();
         }
 
         [Fact]
         public void CollectFees_SavesAReceipt_AndWritesItsPdf()
         {
-            var collect = OpenCollectFees(out frmDashboard dashboard);
+            var collect = OpenCollectFees();
             Assert.False(Field<TextBox>(collect, "txtDiscount").ReadOnly);
             Field<TextBox>(collect, "txtDiscount").Text = "100";
             Collect(collect, "S1", "Cash", "Tuition Fee", "Library Fee");
@@ -169,33 +168,40 @@ namespace ObneTo.Tests
             Invoke(collect, "dgvSummary_CellDoubleClick", new DataGridViewCellEventArgs(0, 0));
             Assert.True(Field<DataGridView>(collect, "dgvDetails").Visible);
             Assert.Equal(2, Field<DataGridView>(collect, "dgvDetails").Rows.Count);
-            dashboard.Dispose();
         }
 
         [Fact]
         public void ReceiptNumbers_PastRcpt1000_StayUnique()
         {
             AppMasterHelper.Database.ExecuteNonQuery(@"INSERT INTO FeeCollection (ReceiptNo, StudentId, AmountPaid) VALUES ('RCPT0999', 'S2', 1), ('RCPT1000', 'S2', 1);");
-            var collect = OpenCollectFees(out frmDashboard dashboard);
+            var collect = OpenCollectFees();
             Collect(collect, "S1", "Cash", "Tuition Fee");
             Collect(collect, "S1", "UPI", "Library Fee");
 
             Assert.Equal(new[] { "RCPT1001", "RCPT1002" },
                 Rows("SELECT ReceiptNo FROM FeeCollection WHERE StudentId = 'S1' ORDER BY Id;").AsEnumerable().Select(r => r["ReceiptNo"].ToString()));
-            dashboard.Dispose();
         }
 
         [Fact]
         public void CollectFees_ReprintsEditsUpdatesSearchesAndDeletesByReceipt()
         {
-            var collect = OpenCollectFees(out frmDashboard dashboard);
+            var collect = OpenCollectFees();
             Collect(collect, "S1", "Cash", "Tuition Fee");
             Collect(collect, "S2", "UPI", "Tuition Fee");
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Receipts", "RCPT0001.pdf"));
 
-            SelectSummaryRow(collect, "RCPT0001");
-            Invoke(collect, "btnPrint_Click");
-            Assert.Contains("Asha Rao", PdfText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Receipts", "RCPT0001.pdf")));
+            AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET Email='office@school.example', MailAppPassword='app-pass', MailProvider=@h;", ("@h", "localhost"));
+            using (var mail = StandIns.MailServer.Start())
+            {
+                AppHelper.IsOnlineMode = true;
+                SelectSummaryRow(collect, "RCPT0001");
+                try { Invoke(collect, "btnPrint_Click"); } finally { AppHelper.IsOnlineMode = false; }
+                Assert.Contains("Asha Rao", PdfText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Receipts", "RCPT0001.pdf")));
+                var sent = Assert.Single(mail.Messages);
+                Assert.Equal("asha@example.org|Fee Receipt - Nordeno Public School|RCPT0001.pdf", $"{sent.To}|{sent.Subject}|{string.Join(",", sent.Attachments)}");
+                Assert.Contains("✅ Fee receipt emailed successfully to parent of Asha Rao.", Messages);
+                Assert.Equal("S1|asha@example.org|Fee Receipt Email", string.Join("|", Rows("SELECT StudentId, Email, NotificationType FROM Notification_Log;").Rows[0].ItemArray));
+            }
 
             SelectSummaryRow(collect, "RCPT0002");
             Invoke(collect, "btnEdit_Click");
@@ -215,19 +221,18 @@ namespace ObneTo.Tests
             Invoke(collect, "btnDelete_Click");
             Assert.Contains("🗑 Record deleted successfully!", Messages);
             Assert.Equal("RCPT0002", AppMasterHelper.Database.ExecuteScalar<string>("SELECT group_concat(ReceiptNo) FROM FeeCollection;"));
-            dashboard.Dispose();
         }
 
         [Fact]
         public void FeeReports_ListsTheRowsWithTheirTotal_FiltersAndExportsExcel()
         {
-            var collect = OpenCollectFees(out frmDashboard dashboard);
+            var collect = OpenCollectFees();
             Assert.Contains("Bank Transfer", Field<ComboBox>(collect, "cmbPaymentMode").Items.Cast<string>());
             Collect(collect, "S1", "Cash", "Tuition Fee", "Library Fee");
             Collect(collect, "S2", "Bank Transfer", "Tuition Fee");
             AppMasterHelper.Database.ExecuteNonQuery("UPDATE FeeCollection SET PaymentDate = '2025-01-15' WHERE ReceiptNo = 'RCPT0001';");
 
-            var reports = (frmFeeReports)OpenModule("Fee Reports", out dashboard);
+            var reports = (frmFeeReports)OpenModule("Fee Reports", out _);
             var grid = Field<DataGridView>(reports, "dgvReports");
             Assert.Equal(3, grid.Rows.Count);
             Assert.Equal("Total Amount: ₹3,500.00", Field<Label>(reports, "lblTotal").Text);
@@ -258,7 +263,6 @@ namespace ObneTo.Tests
             using var workbook = new ClosedXML.Excel.XLWorkbook(saveAs);
             Assert.Equal("Vikram Sen", workbook.Worksheet("Fee Reports").Cell(2, 3).GetString());
             Assert.Equal(2, workbook.Worksheet("Fee Reports").RangeUsed().RowCount());
-            dashboard.Dispose();
         }
     }
 }
