@@ -31,7 +31,7 @@ namespace EldaNix.Helpers
                                                   (string.IsNullOrWhiteSpace(upi) ? "" : $"\n💰 UPI: {upi}"));
 
                 string url = $"https://wa.me/91{mobile}?text={msg}";
-                Process.Start(new ProcessStartInfo { FileName = url, UseShellExecute = true });
+                AppHelper.ShellStart(new ProcessStartInfo { FileName = url, UseShellExecute = true });
 
                 Logger.Log($"📤 WhatsApp message opened for {mobile} from {schoolName}.");
             }

@@ -189,6 +189,20 @@ namespace EldaNix
             };
         }
 
+        /// <summary>
+        /// Hands a link or file to the desktop as Process.Start with UseShellExecute does on Windows. Elsewhere Mono's
+        /// shell start reaches no program, so the link or file goes to xdg-open, and the "printto" verb to lp.
+        /// </summary>
+        public static System.Diagnostics.Process ShellStart(System.Diagnostics.ProcessStartInfo info)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                return System.Diagnostics.Process.Start(info);
+
+            bool print = info.Verb == "printto";
+            return System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(print ? "lp" : "xdg-open",
+                (print ? "-d " + info.Arguments + " " : "") + "\"" + info.FileName + "\"") { UseShellExecute = false });
+        }
+
         public static void SetOnlineMode(bool isOnline)
         {
             IsOnlineMode = isOnline;

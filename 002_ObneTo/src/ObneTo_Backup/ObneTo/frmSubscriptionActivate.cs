@@ -528,7 +528,7 @@ WHERE UserId = @id;";
                 string webUrl = "https://payments.example/payment-upload?userid=" + AppSession.UserId;
 
                 // 🔹 1. Open Website (QR / Upload Page)
-                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
+                AppHelper.ShellStart(new System.Diagnostics.ProcessStartInfo
                 {
                     FileName = webUrl,
                     UseShellExecute = true

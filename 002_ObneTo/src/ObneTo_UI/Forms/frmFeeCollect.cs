@@ -1122,7 +1122,7 @@ VALUES (@rno, @sid, @sname, @class, @fhead, @famt, @qty, @disc, @amt, @pmode, @p
                     {
                         string printerName = printDialog.PrinterSettings.PrinterName;
                         // Uses Windows PDF print verb
-                        Process.Start(new ProcessStartInfo
+                        AppHelper.ShellStart(new ProcessStartInfo
                         {
                             FileName = filePath,
                             Verb = "printto",

@@ -963,7 +963,7 @@ namespace ObneTo
                 if (!url.StartsWith("http", StringComparison.OrdinalIgnoreCase))
                     url = "https://" + url;
 
-                Process.Start(new ProcessStartInfo
+                AppHelper.ShellStart(new ProcessStartInfo
                 {
                     FileName = url,
                     UseShellExecute = true
