@@ -21,9 +21,6 @@ namespace ZenneLor
     public class frmResult : Form { }
     public class frmPayrollReports : Form { }
     public class frmRouteSetup : Form { }
-    public class frmExperienceCertificate : Form { }
-    public class frmSchoolLetterPad : Form { }
-    public class frmIdCard : Form { }
     public class frmBookEntry : Form { }
     public class frmHostelEntry : Form { }
     public class frmHostelReports : Form { }
