@@ -19,9 +19,6 @@ namespace ZenneLor
     public class frmExamSetup : Form { }
     public class frmResult : Form { }
     public class frmRouteSetup : Form { }
-    public class frmExperienceCertificate : Form { }
-    public class frmSchoolLetterPad : Form { }
-    public class frmIdCard : Form { }
     public class frmBookEntry : Form { }
     public class frmHostelEntry : Form { }
     public class frmHostelReports : Form { }
