@@ -8,11 +8,31 @@ internal static class NetFrameworkBridges
 
     extension(TextBox box)
     {
-        /// <summary>The hint text of .NET 8's TextBox; kept with the box (WinForms on net48 draws no cue banner).</summary>
+        /// <summary>.NET 8's hint text, shown in grey while the box is empty and not focused (net48 has none).</summary>
         public string PlaceholderText
         {
             get => placeholders.TryGetValue(box, out string text) ? text : "";
-            set { placeholders.Remove(box); placeholders.Add(box, value ?? ""); }
+            set
+            {
+                placeholders.Remove(box);
+                placeholders.Add(box, value ?? "");
+                var hint = box.Controls.OfType<Label>().FirstOrDefault(l => l.Name == "placeholder");
+                if (hint == null)
+                {
+                    hint = new Label { Name = "placeholder", Dock = DockStyle.Fill, ForeColor = SystemColors.GrayText, Cursor = Cursors.IBeam };
+                    hint.Click += (s, e) => box.Focus();
+                    EventHandler show = (s, e) => hint.Visible = box.TextLength == 0 && !box.Focused;
+                    box.TextChanged += show;
+                    box.GotFocus += show;
+                    box.LostFocus += show;
+                    box.BackColorChanged += (s, e) => hint.BackColor = box.BackColor;
+                    box.Controls.Add(hint);
+                    show(box, EventArgs.Empty);
+                }
+                hint.Text = value ?? "";
+                hint.Font = box.Font;
+                hint.BackColor = box.BackColor;
+            }
         }
     }
 
