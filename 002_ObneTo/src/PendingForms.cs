@@ -12,7 +12,6 @@ namespace ObneTo
     public class frmUserManagement : Form { }
     public class frmStudentList : Form { }
     public class frmStaffEntry : Form { }
-    public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }
 }
 
@@ -22,8 +21,6 @@ namespace ObneTo.Forms
 
 namespace ZenneLor
 {
-    public class frmExamSetup : Form { }
-    public class frmResult : Form { }
     public class frmPayrollReports : Form { }
     public class frmExpense : Form { }
     public class frmAccountsReport : Form { }

@@ -446,15 +446,12 @@ namespace EldaNix
             try
             {
                 EnsureQuestionTables();
-                AppMasterHelper.Database.ExecuteNonQuery(@"INSERT INTO ExamPaperMaster 
+                int paperId = AppMasterHelper.Database.ExecuteScalar<int>(@"INSERT INTO ExamPaperMaster 
                        (ClassName, SubjectName, ExamType, PaperTitle, MaxMarks, Instructions, CreatedBy)
-                       VALUES (@cls, @sub, @exam, @title, @max, @inst, @user);",
+                       VALUES (@cls, @sub, @exam, @title, @max, @inst, @user); SELECT last_insert_rowid();",
                     ("@cls", className), ("@sub", subjectName), ("@exam", examType),
                     ("@title", title), ("@max", maxMarks), ("@inst", instructions),
                     ("@user", createdBy));
-
-                int paperId = AppMasterHelper.Database.ExecuteScalar<int>(
-                    "SELECT last_insert_rowid();");
 
                 if (selectedQuestions != null)
                 {

@@ -582,6 +582,7 @@ CREATE TABLE IF NOT EXISTS UserManagement (
                     PracticalMarks REAL DEFAULT 0,
                     IAMarks REAL DEFAULT 0,
                     TotalMarks REAL DEFAULT 0,  -- Auto (Theory + Practical + IA)
+                    MarksObtained REAL DEFAULT 0,
     
                     -- 🔹 Other Info
                     MaxMarks REAL,

@@ -40,7 +40,8 @@ namespace ObneTo.Forms
                 {
                     string safeKeyword = Regex.Replace(keyword, @"[\[\]\*%]", "[$0]").Replace("'", "''");
                     DataView dv = new DataView(dt);
-                    dv.RowFilter = $"ClassName LIKE '%{safeKeyword}%' OR SubjectName LIKE '%{safeKeyword}%' OR ChapterName LIKE '%{safeKeyword}%'";
+                    dv.RowFilter = string.Join(" OR ", new[] { "ClassName", "SubjectName", "ChapterName" }
+                        .Where(dt.Columns.Contains).Select(c => $"{c} LIKE '%{safeKeyword}%'"));
                     dgvReport.DataSource = dv;
                 }
                 else
