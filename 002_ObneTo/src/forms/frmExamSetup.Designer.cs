@@ -178,14 +178,14 @@ namespace ZenneLor
             dgvExams.ReadOnly = true;
             dgvExams.RowHeadersVisible = false;
             dgvExams.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            dgvExams.Size = new Size(895, 360);
+            dgvExams.Size = new Size(895, 310);
             dgvExams.TabIndex = 13;
             dgvExams.CellClick += dgvExams_CellClick;
             // 
             // lblTotal
             // 
             lblTotal.Font = new Font("Segoe UI", 9F, FontStyle.Bold);
-            lblTotal.Location = new Point(8, 545);
+            lblTotal.Location = new Point(8, 492);
             lblTotal.Name = "lblTotal";
             lblTotal.Size = new Size(300, 23);
             lblTotal.Text = "Total Records: 0";
@@ -198,12 +198,12 @@ namespace ZenneLor
                 btnSave, btnDelete, btnClear, btnExit, dgvExams, lblTotal });
             panel1.Location = new Point(12, 12);
             panel1.Name = "panel1";
-            panel1.Size = new Size(910, 575);
+            panel1.Size = new Size(910, 520);
             // 
             // frmExamSetup
             // 
             BackColor = Color.WhiteSmoke;
-            ClientSize = new Size(940, 600);
+            ClientSize = new Size(940, 545);
             Controls.Add(panel1);
             Name = "frmExamSetup";
             StartPosition = FormStartPosition.CenterScreen;

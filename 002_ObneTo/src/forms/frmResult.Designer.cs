@@ -161,14 +161,14 @@ namespace ZenneLor
             dgvResult.ReadOnly = true;
             dgvResult.RowHeadersVisible = false;
             dgvResult.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            dgvResult.Size = new Size(895, 335);
+            dgvResult.Size = new Size(895, 285);
             dgvResult.TabIndex = 11;
             dgvResult.CellClick += dgvResult_CellClick;
             // 
             // lblTotal
             // 
             lblTotal.Font = new Font("Segoe UI", 9F, FontStyle.Bold);
-            lblTotal.Location = new Point(8, 545);
+            lblTotal.Location = new Point(8, 492);
             lblTotal.Name = "lblTotal";
             lblTotal.Size = new Size(300, 23);
             lblTotal.Text = "Total Records: 0";
@@ -180,12 +180,12 @@ namespace ZenneLor
                 btnGenerate, txtSearch, cmbGrade, cmbStatus, txtRemarks, btnSave, btnDelete, btnClear, btnExit, dgvResult, lblTotal });
             panel1.Location = new Point(12, 12);
             panel1.Name = "panel1";
-            panel1.Size = new Size(910, 575);
+            panel1.Size = new Size(910, 520);
             // 
             // frmResult
             // 
             BackColor = Color.WhiteSmoke;
-            ClientSize = new Size(940, 600);
+            ClientSize = new Size(940, 545);
             Controls.Add(panel1);
             Name = "frmResult";
             StartPosition = FormStartPosition.CenterScreen;

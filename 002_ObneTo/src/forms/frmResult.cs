@@ -37,6 +37,7 @@ namespace ZenneLor
         {
             DataTable dt = ResultHelper.GetList(filter);
             dgvResult.DataSource = dt;
+            dgvResult.Columns["Percentage"].DefaultCellStyle.Format = "0.00";
             lblTotal.Text = $"Total Records: {dt.Rows.Count}";
         }
 
