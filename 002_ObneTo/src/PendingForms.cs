@@ -6,7 +6,6 @@ namespace ObneTo
     public class frmOwnerRecovery : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }
 }
 
@@ -16,8 +15,6 @@ namespace ObneTo.Forms
 
 namespace ZenneLor
 {
-    public class frmExamSetup : Form { }
-    public class frmResult : Form { }
     public class frmRouteSetup : Form { }
     public class frmBookEntry : Form { }
     public class frmHostelEntry : Form { }
