@@ -22,11 +22,7 @@ namespace ZenneLor
     public class frmPayrollReports : Form { }
     public class frmExpense : Form { }
     public class frmAccountsReport : Form { }
-    public class frmRouteSetup : Form { }
     public class frmExperienceCertificate : Form { }
     public class frmSchoolLetterPad : Form { }
     public class frmIdCard : Form { }
-    public class frmBookEntry : Form { }
-    public class frmHostelEntry : Form { }
-    public class frmHostelReports : Form { }
 }

@@ -89,11 +89,11 @@ namespace ZenneLor
 
             // buttons
             btnSave.Location = new System.Drawing.Point(15, 115);
-            btnSave.Size = new System.Drawing.Size(90, 28);
+            btnSave.Size = new System.Drawing.Size(110, 28);
             btnSave.Text = "💾 Allocate";
             btnSave.Click += btnSave_Click;
 
-            btnVacate.Location = new System.Drawing.Point(115, 115);
+            btnVacate.Location = new System.Drawing.Point(135, 115);
             btnVacate.Size = new System.Drawing.Size(90, 28);
             btnVacate.Text = "🚪 Vacate";
             btnVacate.Click += btnVacate_Click;
