@@ -15,8 +15,4 @@ namespace ObneTo.Forms
 
 namespace ZenneLor
 {
-    public class frmRouteSetup : Form { }
-    public class frmBookEntry : Form { }
-    public class frmHostelEntry : Form { }
-    public class frmHostelReports : Form { }
 }
