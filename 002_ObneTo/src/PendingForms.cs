@@ -14,7 +14,6 @@ namespace ObneTo
     public class frmStudentList : Form { }
     public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
-    public class frmFaceRecognition : Form { }
 }
 
 namespace ObneTo.Forms

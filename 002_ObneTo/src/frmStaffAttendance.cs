@@ -62,10 +62,10 @@ namespace ObneTo
 
         private void SetupModeEvents()
         {
-            rbManual.CheckedChanged += (s, e) => SwitchMode("Manual");
-            rbQRCode.CheckedChanged += (s, e) => SwitchMode("QRCode");
-            rbBiometric.CheckedChanged += (s, e) => SwitchMode("Biometric");
-            rbMobile.CheckedChanged += (s, e) => SwitchMode("Mobile");
+            rbManual.CheckedChanged += (s, e) => { if (rbManual.Checked) SwitchMode("Manual"); };
+            rbQRCode.CheckedChanged += (s, e) => { if (rbQRCode.Checked) SwitchMode("QRCode"); };
+            rbBiometric.CheckedChanged += (s, e) => { if (rbBiometric.Checked) SwitchMode("Biometric"); };
+            rbMobile.CheckedChanged += (s, e) => { if (rbMobile.Checked) SwitchMode("Mobile"); };
         }
 
         private void SwitchMode(string mode)
@@ -269,14 +269,14 @@ namespace ObneTo
             BiometricHelper.OnScanSuccess = (staffId, imgPath) =>
             {
                 var rows = AppMasterHelper.Database.GetDataTable(
-                    "SELECT StaffName, Department FROM Staff WHERE StaffId=@id",
+                    "SELECT FullName, Subjects FROM Staff WHERE StaffId=@id",
                     ("@id", staffId));
                 if (rows.Rows.Count > 0)
                 {
-                    string name = rows.Rows[0]["StaffName"].ToString();
-                    string dept = rows.Rows[0]["Department"].ToString();
+                    string name = rows.Rows[0]["FullName"].ToString();
+                    string dept = rows.Rows[0]["Subjects"].ToString();
                     AppMasterHelper.Attendance.Mark(staffId, name, dept,
-                        DateTime.Now, "Present", "Biometric", imgPath, "", "", "");
+                        DateTime.Now, "Present", "Biometric", "Biometric", imgPath, "", "");
                     lblBioStatus.Text = $"✅ {name} marked Present via Biometric";
                 }
             };
@@ -292,7 +292,7 @@ namespace ObneTo
                 {
                     try
                     {
-                        string staffId = qrText.Trim();
+                        string staffId = qrText.Replace("Staff ID:", "").Trim();
 
                         // Update label on UI thread
                         this.Invoke(new Action(() =>
@@ -313,7 +313,7 @@ namespace ObneTo
                             bool saved = AppMasterHelper.Attendance.Mark(
                                 staffId, name, dept,
                                 DateTime.Now, "Present",
-                                "QR Code Scan", "Manual", "", "", "");
+                                "QR Code Scan", "QR", "", "", "");
 
                             this.Invoke(new Action(() =>
                             {
@@ -356,14 +356,14 @@ namespace ObneTo
 
             string staffId = "S001";
             var rows = AppMasterHelper.Database.GetDataTable(
-                "SELECT StaffName, Department FROM Staff WHERE StaffId=@id",
+                "SELECT FullName, Subjects FROM Staff WHERE StaffId=@id",
                 ("@id", staffId));
             if (rows.Rows.Count > 0)
             {
-                string name = rows.Rows[0]["StaffName"].ToString();
-                string dept = rows.Rows[0]["Department"].ToString();
+                string name = rows.Rows[0]["FullName"].ToString();
+                string dept = rows.Rows[0]["Subjects"].ToString();
                 AppMasterHelper.Attendance.Mark(staffId, name, dept,
-                    DateTime.Now, "Present", "Mobile GPS", lat.ToString(), lng.ToString(), "", "");
+                    DateTime.Now, "Present", "Mobile GPS", "GPS", "", lat.ToString(), lng.ToString());
             }
         }
 
@@ -374,7 +374,7 @@ namespace ObneTo
             {
                 // ✅ Get Designation & Department from the first staff record
                 DataTable dt = AppMasterHelper.Database.GetDataTable(
-                    "SELECT Designation, Department FROM Staff LIMIT 1;"
+                    "SELECT Designation, Subjects FROM Staff LIMIT 1;"
                 );
 
                 string roleIcon = "👨\u200D💼";

@@ -24,6 +24,7 @@ namespace ObneTo
             cmbClass = new System.Windows.Forms.ComboBox();
             dtpDate = new System.Windows.Forms.DateTimePicker();
             btnLoadStudents = new System.Windows.Forms.Button();
+            btnSave = new System.Windows.Forms.Button();
             btnViewAll = new System.Windows.Forms.Button();
             btnDelete = new System.Windows.Forms.Button();
             btnExit = new System.Windows.Forms.Button();
@@ -66,6 +67,18 @@ namespace ObneTo
             btnLoadStudents.Text = "Load Students";
             btnLoadStudents.UseVisualStyleBackColor = false;
             btnLoadStudents.Click += new System.EventHandler(btnLoadStudents_Click);
+            // 
+            // btnSave
+            // 
+            btnSave.BackColor = System.Drawing.SystemColors.Window;
+            btnSave.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold);
+            btnSave.Location = new System.Drawing.Point(609, 63);
+            btnSave.Name = "btnSave";
+            btnSave.Size = new System.Drawing.Size(84, 30);
+            btnSave.TabIndex = 6;
+            btnSave.Text = "Save All";
+            btnSave.UseVisualStyleBackColor = false;
+            btnSave.Click += new System.EventHandler(btnSave_Click);
             // 
             // btnViewAll
             // 
@@ -135,6 +148,7 @@ namespace ObneTo
             panel1.Controls.Add(btnDelete);
             panel1.Controls.Add(lblDate);
             panel1.Controls.Add(btnViewAll);
+            panel1.Controls.Add(btnSave);
             panel1.Controls.Add(dtpDate);
             panel1.Controls.Add(btnLoadStudents);
             panel1.Location = new System.Drawing.Point(12, 7);

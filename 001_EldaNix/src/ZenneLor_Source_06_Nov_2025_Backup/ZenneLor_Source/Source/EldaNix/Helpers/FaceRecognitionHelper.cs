@@ -98,7 +98,7 @@ namespace EldaNix.Helpers
                     Cv2.Resize(faceCrop, faceCrop, new OpenCvSharp.Size(200, 200));
 
                     string outputPath = saveDir;
-                    Cv2.ImWrite(Path.Combine(outputPath, $"{id}_{DateTime.Now.Ticks}.jpg"), faceCrop);
+                    Cv2.ImWrite(Path.Combine(outputPath, $"{id}_{DateTime.Now.Ticks}.png"), faceCrop);
                 }
 
                 return true;
@@ -113,7 +113,7 @@ namespace EldaNix.Helpers
             {
                 if (!Directory.Exists(dir)) return false;
 
-                var files = Directory.GetFiles(dir, "*.jpg");
+                var files = Directory.GetFiles(dir, "*.png");
                 if (files.Length == 0) return false;
 
                 var mats = new List<Mat>();
