@@ -4,31 +4,19 @@ namespace ObneTo
 {
     public class frmRegister : Form { }
     public class frmOwnerRecovery : Form { }
-    public class frmSubscriptionDetails : Form { }
-    public class frmUserProfile : Form { public string UserId; }
-    public class frmChangePassword : Form { public string UserId; }
-    public class frmSuperAdminChangePassword : Form { public string SuperAdminUserName; }
-    public class frmAdmission : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmStudentList : Form { }
-    public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
 }
 
 namespace ObneTo.Forms
 {
-    public class frmSubscriptionApprovals : Form { }
-    public class frmSubscriptionList : Form { }
 }
 
 namespace ZenneLor
 {
     public class frmExamSetup : Form { }
     public class frmResult : Form { }
-    public class frmPayrollReports : Form { }
-    public class frmExpense : Form { }
-    public class frmAccountsReport : Form { }
     public class frmRouteSetup : Form { }
     public class frmExperienceCertificate : Form { }
     public class frmSchoolLetterPad : Form { }
