@@ -18,6 +18,12 @@ namespace ObneTo.Tests
             LoginAs("U1", "admin");
         }
 
+        public override void Dispose()
+        {
+            AppHelper.IsOnlineMode = false;
+            base.Dispose();
+        }
+
         private static void Sql(string sql) => AppMasterHelper.Database.ExecuteNonQuery(sql);
         private static DataTable Rows(string sql) => AppMasterHelper.Database.GetDataTable(sql);
 
@@ -53,8 +59,11 @@ namespace ObneTo.Tests
         }
 
         [Fact]
-        public void StudentAttendance_SaveAllWithOneAbsent_IsReportedAndExported()
+        public void StudentAttendance_SaveAllWithOneAbsent_MailsThatParent_IsReportedAndExported()
         {
+            using var mail = StandIns.MailServer.Start();
+            Sql($"UPDATE SystemSettings SET Email = 'office@school.example', MailAppPassword = 'app-password', MailProvider = '{mail.Host}';");
+            AppHelper.IsOnlineMode = true;
             var form = OpenModule("Student Attendance", out frmDashboard dash);
             Assert.IsType<frmStudentAttendance>(form);
             var cmbClass = Field<ComboBox>(form, "cmbClass");
@@ -73,6 +82,9 @@ namespace ObneTo.Tests
             var saved = Rows($"SELECT StudentId, Status FROM StudentAttendance WHERE AttendanceDate = '{Today}' ORDER BY StudentId;");
             Assert.Equal(new[] { "Present", "Absent", "Present" }, saved.AsEnumerable().Select(r => r["Status"].ToString()));
             Assert.Equal("2025002", Rows("SELECT StudentId FROM Notification_Log;").Rows.Cast<DataRow>().Single()[0]);
+            var sent = mail.Messages.Single();
+            Assert.Equal(("bela.parent@example.com", "Absent Notification - Sample Academy"), (sent.To, sent.Subject));
+            Assert.Contains("Bela Singh was marked ABSENT today", sent.Body);
 
             var report = OpenModule("Attendance Report", out frmDashboard dash2);
             Field<ComboBox>(report, "cmbClass").SelectedIndex = 1;
