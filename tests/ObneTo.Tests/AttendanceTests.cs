@@ -107,7 +107,7 @@ namespace ObneTo.Tests
         }
 
         [Fact]
-        public void StudentAttendance_RowSave_UpsertsOnTheDay_LogsLateAndDeletesByClassAndDate()
+        public void StudentAttendance_RowSave_UpsertsOnTheDay_LogsLate_ViewAllAndDeleteByClassAndDate()
         {
             var form = (frmStudentAttendance)OpenModule("Student Attendance", out frmDashboard dash);
             var cmbClass = Field<ComboBox>(form, "cmbClass");
@@ -131,6 +131,8 @@ namespace ObneTo.Tests
             Assert.StartsWith("Late - ", row.Rows[0]["Remarks"].ToString());
             Assert.Equal("Attendance LATE", Rows("SELECT NotificationType FROM Notification_Log;").Rows.Cast<DataRow>().Single()[0]);
 
+            Invoke(form, "btnViewAll_Click");
+            Assert.Contains("Loaded 1 attendance records.", Messages);
             Invoke(form, "btnDelete_Click");
             Assert.Contains("1 records deleted.", Messages);
             Assert.Empty(Rows("SELECT * FROM StudentAttendance;").Rows);
