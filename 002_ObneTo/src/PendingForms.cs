@@ -6,7 +6,6 @@ namespace ObneTo
     public class frmOwnerRecovery : Form { }
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmFaceRecognition : Form { }
 }
 
 namespace ObneTo.Forms
