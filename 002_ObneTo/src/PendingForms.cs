@@ -4,9 +4,6 @@ namespace ObneTo
 {
     public class frmSystemSettings : Form { }
     public class frmUserManagement : Form { }
-    public class frmStaffEntry : Form { }
-    public class frmSyllabus : Form { }
-    public class frmFaceRecognition : Form { }
 }
 
 namespace ObneTo.Forms
@@ -15,14 +12,4 @@ namespace ObneTo.Forms
 
 namespace ZenneLor
 {
-    public class frmExamSetup : Form { }
-    public class frmResult : Form { }
-    public class frmPayrollReports : Form { }
-    public class frmRouteSetup : Form { }
-    public class frmExperienceCertificate : Form { }
-    public class frmSchoolLetterPad : Form { }
-    public class frmIdCard : Form { }
-    public class frmBookEntry : Form { }
-    public class frmHostelEntry : Form { }
-    public class frmHostelReports : Form { }
 }
