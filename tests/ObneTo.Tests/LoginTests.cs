@@ -216,9 +216,6 @@ namespace ObneTo.Tests
         [Fact]
         public void FaceLogin_WithoutCamera_SaysSo_AndRefuses()
         {
-            // the face data set up as the program asks ("place at"), from Debian's opencv-data
-            Directory.CreateDirectory("ZenneLor_Hybrid/App_Data/FaceTraining");
-            File.Copy("/usr/share/opencv4/haarcascades/haarcascade_frontalface_default.xml", "ZenneLor_Hybrid/App_Data/FaceTraining/haarcascade_frontalface_default.xml");
             AddUser("asha", "pw1");
             Type(login, "txtUser", "asha");
             Invoke(login, "btnFaceLogin_Click");
