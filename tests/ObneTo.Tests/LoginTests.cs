@@ -149,6 +149,29 @@ namespace ObneTo.Tests
         }
 
         [Fact]
+        public void OtpByWhatsApp_OpensTheWaMeLink_ThroughTheUrlOpener()
+        {
+            // The URL opener stand-in (stubs/servers/xdg-open) first on PATH, recording into this test's folder
+            string servers = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/servers"));
+            string opened = Path.GetFullPath("opened-urls.txt");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", servers + ":" + path);
+            Environment.SetEnvironmentVariable("NORDENO_OPENED_URLS", opened);
+            try
+            {
+                Field<ComboBox>(login, "cboOtpMode").SelectedItem = "WhatsApp";
+                Type(login, "txtMobile", "9876543210");
+                Invoke(login, "btnSendOtp_Click");
+                WaitFor(() => File.Exists(opened));
+            }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+
+            string link = Assert.Single(File.ReadAllLines(opened));
+            Assert.StartsWith("https://wa.me/919876543210?text=OTP%3A%20", link);
+            Assert.Equal("✅ OTP Sent", Assert.Single(Messages));
+        }
+
+        [Fact]
         public void OtpByEmail_ReachesTheMailServer_AndLogsIn()
         {
             AddUser("asha", "pw1");
