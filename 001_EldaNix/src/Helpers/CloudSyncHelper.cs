@@ -14,7 +14,7 @@ namespace EldaNix.Helpers
     /// </summary>
     public static class CloudSyncHelper
     {
-        private static readonly string ApiBaseUrl = "https://api.school-sync.example/api";
+        public static string ApiBaseUrl => AppHelper.GetSystemSettings().ApiBaseUrl.TrimEnd('/');
         private static readonly HttpClient http = new HttpClient();
 
         // -------------------- Upload Local Data --------------------
@@ -82,7 +82,7 @@ namespace EldaNix.Helpers
                 var dict = new System.Collections.Generic.Dictionary<string, object>();
                 foreach (DataColumn col in dt.Columns)
                 {
-                    dict[col.ColumnName] = row[col] ?? DBNull.Value;
+                    dict[col.ColumnName] = row[col] is DBNull ? null : row[col];
                 }
                 list.Add(dict);
             }
@@ -119,13 +119,13 @@ namespace EldaNix.Helpers
                 Logger.Log("🔄 Starting full AutoSync...");
 
                 // Example for Students
-                await UploadDataAsync("students", new DataTable());
+                bool ok = await UploadDataAsync("students", DatabaseHelper.GetDataTable("SELECT * FROM Students"));
 
                 // Example for Teachers
-                await UploadDataAsync("teachers", new DataTable());
+                ok &= await UploadDataAsync("teachers", DatabaseHelper.GetDataTable("SELECT * FROM Staff"));
 
                 Logger.Log("✅ AutoSync completed successfully.");
-                return true;
+                return ok;
             }
             catch (Exception ex)
             {

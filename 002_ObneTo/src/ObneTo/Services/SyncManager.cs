@@ -71,7 +71,7 @@ namespace ObneTo.Services
                 {
                     conn.Open();
 
-                    string sql = "SELECT * FROM Students WHERE IsModified = 1 OR IsDeleted = 1";
+                    string sql = "SELECT * FROM Students WHERE IsSynced = 0 OR IsDeleted = 1";
                     using (var cmd = new SQLiteCommand(sql, conn))
                     using (var reader = cmd.ExecuteReader())
                     {
@@ -108,7 +108,7 @@ namespace ObneTo.Services
                                 LastModifiedUtc = DateTime.TryParse(reader["LastModifiedUtc"]?.ToString(), out var lm)
                                                   ? lm : DateTime.UtcNow,
                                 IsDeleted = Convert.ToInt32(reader["IsDeleted"]) == 1,
-                                IsModified = Convert.ToInt32(reader["IsModified"]) == 1
+                                IsModified = Convert.ToInt32(reader["IsSynced"]) == 0
                             });
                         }
                     }
@@ -126,7 +126,7 @@ namespace ObneTo.Services
         {
             try
             {
-                string serverUrl = "https://yourapi.com/api/students/sync";
+                string serverUrl = EldaNix.Helpers.CloudSyncHelper.ApiBaseUrl + "/students/sync";
                 using var client = new HttpClient();
                 var json = JsonSerializer.Serialize(students);
                 var content = new StringContent(json, Encoding.UTF8, "application/json");
@@ -158,7 +158,7 @@ namespace ObneTo.Services
 
             try
             {
-                string serverUrl = "https://yourapi.com/api/students/updated";
+                string serverUrl = EldaNix.Helpers.CloudSyncHelper.ApiBaseUrl + "/students/updated";
                 using var client = new HttpClient();
                 var response = await client.GetAsync(serverUrl);
 
@@ -196,7 +196,7 @@ namespace ObneTo.Services
                          FatherName, FatherAadhaarNo, MotherName, MotherAadhaarNo,
                          Phone, Email, Address, PostOffice, Tehsil, District, PinCode,
                          State, Country, Religion, Category, Caste, SRNNo, ApaarID,
-                         StateID, AdmissionDate, PhotoPath, LastModifiedUtc, IsDeleted, IsModified)
+                         StateID, AdmissionDate, PhotoPath, LastModifiedUtc, IsDeleted, IsSynced)
                         VALUES
                         (@id, @name, @dob, @gender, @aadhaar, @class, @section,
                          @father, @fAadhaar, @mother, @mAadhaar,
@@ -226,7 +226,7 @@ namespace ObneTo.Services
 
                 foreach (var s in students)
                 {
-                    string sql = "UPDATE Students SET IsModified = 0 WHERE StudentId = @id";
+                    string sql = "UPDATE Students SET IsSynced = 1 WHERE StudentId = @id";
                     using var cmd = new SQLiteCommand(sql, conn);
                     cmd.Parameters.AddWithValue("@id", s.StudentId);
                     cmd.ExecuteNonQuery();
@@ -272,7 +272,7 @@ namespace ObneTo.Services
             cmd.Parameters.AddWithValue("@photo", s.PhotoPath ?? "");
             cmd.Parameters.AddWithValue("@lm", s.LastModifiedUtc.ToString("yyyy-MM-dd HH:mm:ss"));
             cmd.Parameters.AddWithValue("@del", s.IsDeleted ? 1 : 0);
-            cmd.Parameters.AddWithValue("@mod", 0);
+            cmd.Parameters.AddWithValue("@mod", 1);
         }
         #endregion
     }

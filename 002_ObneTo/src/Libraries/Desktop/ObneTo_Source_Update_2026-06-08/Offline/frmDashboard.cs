@@ -41,6 +41,7 @@ namespace ObneTo
             {
                 AppMasterHelper.Database.Initialize();
             }
+            BackgroundSyncService.Start();
 
             BuildSidebarMenus();
 
@@ -1002,7 +1003,7 @@ namespace ObneTo
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Information);
 
-                await AppMasterHelper.Cloud.AutoSyncAsync();
+                if (!await AppMasterHelper.Cloud.AutoSyncAsync()) throw new Exception("Upload to the cloud server failed.");
 
                 lblStatus.Text = "✅ Sync Completed Successfully!";
                 lblStatus.ForeColor = Color.Green;
