@@ -37,25 +37,6 @@ namespace ObneTo.Tests
         private static Button SubscriptionButton(frmDashboard dash) =>
             Field<Panel>(dash, "panelHeader").Controls.OfType<Button>().Single(b => b.Name == "btnUpgradeTop");
 
-        /// <summary>Runs <paramref name="open"/>; once a form of type T opens (modally), acts on it and closes it.</summary>
-        private static T WhenOpens<T>(Action open, Action<T> act = null) where T : Form
-        {
-            T seen = null;
-            using var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                if (Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible) is not T form) return;
-                timer.Stop();
-                seen = form;
-                act?.Invoke(form);
-                if (!form.IsDisposed) form.Close();
-            };
-            timer.Start();
-            open();
-            timer.Stop();
-            return seen;
-        }
-
         /// <summary>The items of the context menu the dashboard shows (Mono keeps every tool strip in ToolStripManager).</summary>
         private static List<ToolStripItem> ShownMenuItems() =>
             ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))

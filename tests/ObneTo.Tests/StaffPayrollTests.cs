@@ -30,19 +30,10 @@ namespace ObneTo.Tests
                 OtherAllowance, OtherDeduction, PaidLeaveDays, EffectiveFrom, NextIncrementPct, NextIncrementDate, DOJ, DOE)
                 VALUES (@e, 30000, 10, 5, 12, 1, 1000, 500, 2, '2024-04-01', 5, '2025-04-01', '2020-06-15', '')", ("@e", employeeId));
 
-        /// <summary>Answers the next common dialog (Save As, Print) that opens, as a user would.</summary>
-        private static void WhenDialogOpens(Action<CommonDialog> answer)
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
-                if (form == null) return;
-                timer.Dispose();
-                answer((CommonDialog)form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-            };
-            timer.Start();
-        }
+        /// <summary>Runs <paramref name="open"/>; answers the common dialog (Save As, Print) it opens, as a user would.</summary>
+        private static void WhenDialogOpens(Action open, Action<CommonDialog> answer) =>
+            WhenOpens(f => f.GetType().Name == "DialogForm", open,
+                form => answer((CommonDialog)form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)));
 
         private static T Private<T>(object owner, string name)
         {
@@ -138,19 +129,18 @@ namespace ObneTo.Tests
             Assert.Equal("Asha Rao", grid.Rows.Cast<DataGridViewRow>().Single().Cells["FullName"].Value);
 
             string file = Path.GetFullPath("Staff_Report.xlsx");
-            WhenDialogOpens(dialog =>
+            WhenDialogOpens(() => Invoke(reports, "btnExportExcel_Click"), dialog =>
             {
                 Private<ComboBox>(dialog, "fileNameComboBox").Text = file;
                 Private<Button>(dialog, "openSaveButton").PerformClick();
             });
-            Invoke(reports, "btnExportExcel_Click");
             Assert.Contains("✅ Staff report exported successfully.", Messages);
             using (var book = new XLWorkbook(file))
                 Assert.Equal(new[] { "Asha Rao", "Meena Das", "Ravi Kumar" },
                     book.Worksheet(1).Column(2).CellsUsed().Skip(1).Take(3).Select(c => c.GetString()));
 
             int pages = 0;
-            WhenDialogOpens(dialog =>
+            WhenDialogOpens(() => Invoke(reports, "btnPrint_Click"), dialog =>
             {
                 // No printer here: the document the report hands to the print dialog draws its page onto a bitmap.
                 var document = ((PrintDialog)dialog).Document;
@@ -161,7 +151,6 @@ namespace ObneTo.Tests
                     new object[] { new PrintPageEventArgs(graphics, new Rectangle(50, 70, 750, 960), new Rectangle(0, 0, 850, 1100), null) });
                 Private<Button>(dialog, "cancel_button").PerformClick();
             });
-            Invoke(reports, "btnPrint_Click");
             Assert.Equal(1, pages);
             dash.Dispose();
         }

@@ -25,8 +25,7 @@ namespace ObneTo.Tests
         {
             frmLogin login = Program.Start();
             login.Show();
-            WhenOpen<frmSuperAdminLogin>(f => SignIn(f, "owner", "Owner#1"));
-            Invoke(login, "lblSuper_DoubleClick");
+            WhenOpens<frmSuperAdminLogin>(() => Invoke(login, "lblSuper_DoubleClick"), f => SignIn(f, "owner", "Owner#1"));
             for (int i = 0; i < 20 && login.Visible; i++) { Thread.Sleep(50); Application.DoEvents(); }
 
             using var dash = Application.OpenForms.OfType<frmSuperAdminDashboard>().Single();
@@ -64,8 +63,7 @@ namespace ObneTo.Tests
             Assert.NotEqual(before, Field<Panel>(dash, "panelMenu").BackColor);
 
             Invoke(dash, "lblLoginMenu_Click");
-            WhenOpen<frmSuperAdminChangePassword>(f => ChangePassword(f, "Owner#1", "New#2", "New#2"));
-            OpenMenuItem("🔐 Change Password").PerformClick();
+            WhenOpens<frmSuperAdminChangePassword>(() => OpenMenuItem("🔐 Change Password").PerformClick(), f => ChangePassword(f, "Owner#1", "New#2", "New#2"));
             Assert.Contains("✅ Password changed successfully!", Messages);
             Assert.Equal(Sha("New#2"), Db.ExecuteScalar<string>("SELECT PasswordHash FROM SuperAdmin WHERE UserName='owner'"));
         }
@@ -204,8 +202,7 @@ namespace ObneTo.Tests
             login.Show();
             Field<TextBox>(login, "txtUser").Text = "school1";
             Field<TextBox>(login, "txtPassword").Text = "pw1";
-            WhenOpen<frmSubscriptionActivate>(a => a.Close());
-            Invoke(login, "btnLogin_Click");
+            WhenOpens<frmSubscriptionActivate>(() => Invoke(login, "btnLogin_Click"));
             Application.DoEvents();
             var dashboards = Application.OpenForms.OfType<frmDashboard>().ToList();
             dashboards.ForEach(d => d.Dispose());
@@ -235,20 +232,5 @@ namespace ObneTo.Tests
             ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
                 .Select(w => w.Target).OfType<ContextMenuStrip>().Where(m => m.Visible)
                 .SelectMany(m => m.Items.Cast<ToolStripItem>()).First(i => i.Text == text);
-
-        /// <summary>Runs an action on a form of type T once it opens (a modal dialog blocks the test until it closes).</summary>
-        private static void WhenOpen<T>(Action<T> act) where T : Form
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null) return;
-                timer.Stop();
-                timer.Dispose();
-                act(form);
-            };
-            timer.Start();
-        }
     }
 }

@@ -68,6 +68,34 @@ namespace ObneTo.Tests
             return Field<Panel>(dashboard, "panelContainer").Controls.OfType<Form>().FirstOrDefault();
         }
 
+        /// <summary>Runs <paramref name="open"/>, which shows a modal form; the first form of type T it opens is handed to
+        /// <paramref name="act"/> and then closed if still open. Returns that form, or null if none opened. The watch ends
+        /// when <paramref name="open"/> returns: a watch left armed would act on a form some later test opens.</summary>
+        protected static T WhenOpens<T>(Action open, Action<T> act = null) where T : Form =>
+            (T)WhenOpens(f => f is T, open, f => act?.Invoke((T)f));
+
+        protected static Form WhenOpens(Func<Form, bool> match, Action open, Action<Form> act = null)
+        {
+            var shown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList();   // left open before: not the one awaited
+            Form seen = null;
+            Exception failed = null;
+            using var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f) && !shown.Contains(f)) is not Form form) return;
+                timer.Stop();
+                seen = form;
+                try { act?.Invoke(form); }
+                catch (Exception ex) { failed = ex; }   // thrown out of a timer, it would leave the modal loop half undone
+                if (!form.IsDisposed && form.Visible) form.Close();
+            };
+            timer.Start();
+            try { open(); }
+            finally { timer.Stop(); }
+            if (failed != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failed).Throw();
+            return seen;
+        }
+
         private static void Invoke(object form, string method, string argument) =>
             form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { argument });
 
