@@ -4,8 +4,6 @@ namespace ObneTo
 {
     public class frmRegister : Form { }
     public class frmOwnerRecovery : Form { }
-    public class frmSystemSettings : Form { }
-    public class frmUserManagement : Form { }
     public class frmStaffEntry : Form { }
     public class frmSyllabus : Form { }
     public class frmFaceRecognition : Form { }

@@ -131,23 +131,23 @@ namespace ObneTo.Forms
             {
               { "🎓 Students", new string[] { "Admission", "Profile", "Reports", "Promotion", "Student List" } },
               { "💰 Fees", new string[] { "Fee Structure", "Collect Fees", "Fee Reports" } },
-              { "👥 Staff", new string[] { "Staff Entry", " Entry", "Salary", "Attendance", "Reports" } },
-              { "📝 Examinations", new string[] { "Exam Setup", "Marks Entry", "Result", "Reports" } },
-              { "📊 Attendance", new string[] { "Student Attendance", "Teacher Attendance", "Reports" } },
-              { "📊 Academics", new string[] { "Subjects", "Syllabus", "Reports" } },
-              { "💰 Payroll", new string[] { "Salary Setup", "Salary Processing", "Reports" } },
-              { "📦 Inventory", new string[] { "Item Entry", "Stock Management", "Reports" } },
-              { "📊 Accounts", new string[] { "Income", "Expense", "Ledger", "Reports" } },
-              { "🚌 Transport", new string[] { "Vehicle Entry", "Route Setup", "Driver Entry", "Reports" } },
+              { "👥 Staff", new string[] { "Staff Entry", "Staff Reports" } },
+              { "📝 Examinations", new string[] { "Exam Setup", "Marks Entry", "Result", "Exam Paper", "Question Bank", "Examination Reports" } },
+              { "📊 Attendance", new string[] { "Student Attendance", "Staff Attendance", "Attendance Report", "Face Recognition" } },
+              { "📊 Academics", new string[] { "Subjects", "Syllabus", "Academic Reports" } },
+              { "💰 Payroll", new string[] { "Salary Setup", "Salary Processing", "Payroll Reports" } },
+              { "📦 Inventory", new string[] { "Item Entry", "Inventory Reports" } },
+              { "📊 Accounts", new string[] { "Income", "Expense", "Ledger", "Accounts Report" } },
+              { "🚌 Transport", new string[] { "Vehicle Entry", "Route Setup", "Transport Reports" } },
               { "📥 Download", new string[] {
-            "Transfer Certificate", "Character Certificate", "Marks Sheet", "LetterPad", "Id Card"
+            "Experience Certificate", "Transfer Certificate", "Character Certificate", "Marks Sheet", "School LetterPad", "Id Card"
               }},
               {    "📚 Library",
-            new string[] { "Book Entry", "Issue Book", "Return Book", "Reports" }
+            new string[] { "Book Entry", "Issue Book", "Library Reports" }
               },
 
               {   "🏠 Hostel",
-            new string[] { "Hostel Entry", "Room Allocation", "Hostel Fees", "Reports" }
+            new string[] { "Hostel Entry", "Hostel Fees", "Room Allocation", "Hostel Reports" }
               }
             };
         }
