@@ -127,9 +127,9 @@ namespace ObneTo.Forms
             txtMailAppPassword = AddField("Mail Password:", new TextBox { Name = "txtMailAppPassword", PasswordChar = '●' }, 3, 1);
             txtRegistration = AddField("Registration:", new TextBox { Name = "txtRegistration" }, 4, 1);
             txtApiBaseUrl = AddField("SMS API URL:", new TextBox { Name = "txtApiBaseUrl" }, 5, 1);
-            txtLogoPath = AddField("Logo:", new TextBox { Name = "txtLogoPath" }, 6, 1, 160);
+            txtLogoPath = AddField("Logo:", new TextBox { Name = "txtLogoPath" }, 6, 1, 145);
 
-            btnBrowseLogo = new Button { Text = "📂 Browse", Location = new Point(745, 285), Size = new Size(100, 25) };
+            btnBrowseLogo = new Button { Text = "📂 Browse", Location = new Point(725, 284), Size = new Size(125, 28) };
             btnSave = new Button { Text = "💾 Save", Location = new Point(575, 360), Size = new Size(110, 32) };
             btnClose = new Button { Text = "❌ Close", Location = new Point(700, 360), Size = new Size(110, 32) };
             foreach (var b in new[] { btnBrowseLogo, btnSave, btnClose })

@@ -179,11 +179,11 @@ VALUES (@id, @n, @p, @m, @e, @r, @a, @c);",
 
         private void InitializeComponent()
         {
-            panel1 = new Panel { BackColor = SystemColors.Info, Location = new Point(20, 20), Size = new Size(960, 560) };
+            panel1 = new Panel { BackColor = SystemColors.Info, Location = new Point(10, 10), Size = new Size(920, 550) };
             lblTitle = new Label
             {
                 Text = "👤 User Management", Font = new Font("Segoe UI", 15.75F, FontStyle.Bold),
-                Location = new Point(3, 15), Size = new Size(954, 33), TextAlign = ContentAlignment.MiddleCenter
+                Location = new Point(3, 15), Size = new Size(914, 33), TextAlign = ContentAlignment.MiddleCenter
             };
             panel1.Controls.Add(lblTitle);
 
@@ -197,16 +197,16 @@ VALUES (@id, @n, @p, @m, @e, @r, @a, @c);",
             btnAdd = new Button { Text = "➕ Add" };
             btnUpdate = new Button { Text = "✏ Update" };
             btnDelete = new Button { Text = "🗑 Delete" };
-            btnToggleActive = new Button { Text = "🔁 Activate / Deactivate" };
+            btnToggleActive = new Button { Text = "🔁 Activate/Deactivate" };
             btnResetPassword = new Button { Text = "🔑 Reset Password" };
             btnClear = new Button { Text = "🔄 Clear" };
             var buttons = new[] { btnAdd, btnUpdate, btnDelete, btnToggleActive, btnResetPassword, btnClear };
             for (int i = 0; i < buttons.Length; i++)
             {
-                buttons[i].Location = new Point(20 + (i % 2) * 170, 300 + (i / 2) * 40);
-                buttons[i].Size = new Size(165, 32);
+                buttons[i].Location = new Point(15 + (i % 2) * 178, 300 + (i / 2) * 40);
+                buttons[i].Size = new Size(174, 32);
                 buttons[i].BackColor = SystemColors.Window;
-                buttons[i].Font = new Font("Segoe UI", 9.75F, FontStyle.Bold);
+                buttons[i].Font = new Font("Segoe UI", 9F, FontStyle.Bold);
                 panel1.Controls.Add(buttons[i]);
             }
             btnAdd.Click += btnAdd_Click;
@@ -217,11 +217,11 @@ VALUES (@id, @n, @p, @m, @e, @r, @a, @c);",
             btnClear.Click += btnClear_Click;
 
             panel1.Controls.Add(new Label { Text = "🔍 Search:", Location = new Point(380, 73), Size = new Size(80, 23) });
-            txtSearch = new TextBox { Name = "txtSearch", Location = new Point(465, 70), Size = new Size(475, 25) };
+            txtSearch = new TextBox { Name = "txtSearch", Location = new Point(465, 70), Size = new Size(435, 25) };
             txtSearch.TextChanged += txtSearch_TextChanged;
             dgvUsers = new DataGridView
             {
-                Name = "dgvUsers", Location = new Point(380, 106), Size = new Size(560, 430), ReadOnly = true,
+                Name = "dgvUsers", Location = new Point(380, 106), Size = new Size(520, 425), ReadOnly = true,
                 AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect,
                 AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill, BackgroundColor = Color.White
@@ -230,7 +230,7 @@ VALUES (@id, @n, @p, @m, @e, @r, @a, @c);",
             panel1.Controls.Add(txtSearch);
             panel1.Controls.Add(dgvUsers);
 
-            ClientSize = new Size(1000, 600);
+            ClientSize = new Size(940, 570);
             Controls.Add(panel1);
             Name = "frmUserManagement";
             Text = "👤 User Management";

@@ -135,7 +135,7 @@ CREATE TABLE IF NOT EXISTS Security (
 
             // Improve DataGridView display and alignment
             dgvTables.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.None;
-            dgvTables.RowTemplate.Height = 20;
+            dgvTables.RowTemplate.Height = 24;
             dgvTables.RowHeadersVisible = false;
             dgvTables.DefaultCellStyle.Padding = new Padding(4, 2, 4, 2);
             dgvTables.DefaultCellStyle.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular);
