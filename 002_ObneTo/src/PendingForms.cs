@@ -2,8 +2,6 @@
 // that writes it for real takes it out of this file (README.md lists what is still pending).
 namespace ObneTo
 {
-    public class frmSystemSettings : Form { }
-    public class frmUserManagement : Form { }
 }
 
 namespace ObneTo.Forms
