@@ -419,6 +419,7 @@ ORDER BY sr.RecordId DESC";
 
             // 🔹 Combo & text
             cmbEmployee.Text = r.Cells["Employee"].Value?.ToString();
+            if (cmbEmployee.SelectedIndex >= 0) LoadEmployeeSalarySetup(Convert.ToInt32(cmbEmployee.SelectedValue));
             cmbMonth.Text = r.Cells["Month"].Value?.ToString();
             txtYear.Text = r.Cells["Year"].Value?.ToString();
 

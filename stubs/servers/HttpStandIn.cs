@@ -1,4 +1,4 @@
-// Shared by the HTTP stand-ins (SMS gateway, Morpho RD service, cloud server): a minimal HTTP/1.1 server on
+// Shared by the HTTP stand-ins (the school's server, Morpho RD service): a minimal HTTP/1.1 server on
 // 127.0.0.1 over a TcpListener, because Mono's HttpListener refuses the RD service's own verbs (CAPTURE, ...).
 // One request per connection (Content-Length or chunked body, "Expect: 100-continue"), answered with Connection: close.
 using System.Net;

@@ -1,4 +1,4 @@
-// Starts one stand-in server by hand: mono StandIns.exe <sms|mail|morpho|cloud> [port]; runs until killed.
+// Starts one stand-in server by hand: mono StandIns.exe <api|mail|morpho> [port]; runs until killed.
 namespace StandIns
 {
     public static class Program
@@ -10,11 +10,6 @@ namespace StandIns
             IDisposable server;
             switch (which)
             {
-                case "sms":
-                    var sms = SmsGateway.Start(port ?? 0);
-                    Console.WriteLine($"SMS gateway: put {sms.Url} into SystemSettings.ApiBaseUrl. Messages: curl http://127.0.0.1:{sms.Port}/messages");
-                    server = sms;
-                    break;
                 case "mail":
                     var mail = MailServer.Start(port ?? 587);
                     Console.WriteLine($"Mail server: SMTP with STARTTLS on 127.0.0.1:{mail.Port}; put {mail.Host} into SystemSettings.MailProvider. Messages: {mail.Folder}/*.eml");
@@ -25,13 +20,14 @@ namespace StandIns
                     Console.WriteLine($"Morpho RD service on http://127.0.0.1:{rd.Port} (RDSERVICE /, DEVICEINFO /rd/info, CAPTURE /rd/capture). Try: curl -X RDSERVICE http://127.0.0.1:{rd.Port}/");
                     server = rd;
                     break;
-                case "cloud":
-                    var cloud = CloudServer.Start(port ?? 0);
-                    Console.WriteLine($"Cloud server: base URL {cloud.BaseUrl}. Counts per entity: curl {cloud.BaseUrl}; rows of one: curl {cloud.BaseUrl}/<entity>/sync-download");
-                    server = cloud;
+                case "api":
+                    var api = ApiServer.Start(port ?? 0);
+                    Console.WriteLine($"School server (SMS and cloud sync): put {api.BaseUrl} into SystemSettings.ApiBaseUrl. SMS: curl http://127.0.0.1:{api.Port}/messages; " +
+                                      $"counts per entity: curl {api.BaseUrl}; rows of one: curl {api.BaseUrl}/<entity>/sync-download");
+                    server = api;
                     break;
                 default:
-                    Console.Error.WriteLine("usage: mono StandIns.exe <sms|mail|morpho|cloud> [port]");
+                    Console.Error.WriteLine("usage: mono StandIns.exe <api|mail|morpho> [port]");
                     return 2;
             }
             using (server) Thread.Sleep(Timeout.Infinite);

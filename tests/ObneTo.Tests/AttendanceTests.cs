@@ -133,6 +133,7 @@ namespace ObneTo.Tests
 
             Invoke(form, "btnViewAll_Click");
             Assert.Contains("Loaded 1 attendance records.", Messages);
+            Assert.Equal("Late", grid.Rows.Cast<DataGridViewRow>().Single().Cells["Status"].Value);
             Invoke(form, "btnDelete_Click");
             Assert.Contains("1 records deleted.", Messages);
             Assert.Empty(Rows("SELECT * FROM StudentAttendance;").Rows);

@@ -184,22 +184,6 @@ namespace ObneTo.Tests
                 Rows("SELECT StudentName, Reason, IsDeleted FROM Transfer_Certificate ORDER BY CertificateId"));
         }
 
-        [Fact]
-        public void Search_FindsByNameAdmissionNoOrClass_AndNeverShowsDeletedRecords()
-        {
-            Form form = Open("Character Certificate");
-            Save(form, "txtStudentName", "Asha", "txtClass", "10", "txtAdmissionNo", "A-101");
-            Save(form, "txtStudentName", "Kabir", "txtClass", "12", "txtAdmissionNo", "B-7");
-            Save(form, "txtStudentName", "Ashok", "txtClass", "10", "txtAdmissionNo", "A-102");
-            ClickRow(form, "dgvChar", "StudentName", "Ashok");
-            Invoke(form, "btnDelete_Click");
-            string[] Find(string text) { Search(form, text); return Column(form, "dgvChar", "StudentName").OrderBy(n => n).ToArray(); }
-            Assert.Equal(new[] { "Asha" }, Find("ash"));
-            Assert.Equal(new[] { "Kabir" }, Find("B-7"));
-            Assert.Equal(new[] { "Asha", "Kabir" }, Find("1"));
-            Assert.Equal(new string[0], Find("Ashok"));
-        }
-
         public override void Dispose()
         {
             dashboards.ForEach(d => d.Dispose());

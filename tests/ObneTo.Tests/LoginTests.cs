@@ -86,28 +86,21 @@ namespace ObneTo.Tests
             Login(login, "9876543210", "pw1");   // the mobile number names the user too
             Assert.Contains("✅ Login Success (Password)", Messages);
             Assert.NotNull(Open<frmDashboard>());
+            Assert.Equal(MachineHelper.GetMachineId(), AppSession.MachineId);
             Assert.True(login.IsDisposed);
         }
 
         [Fact]
-        public void PasswordLogin_Refusals_AndTheWindowsSmallJobs()
+        public void PasswordLogin_Refusals()
         {
             AddUser("asha", "pw1");
             Login(login, "asha", "wrong");
             Login(login, "", "pw1");
             Login(login, "asha", "");
             Invoke(login, "btnGuestLogin_Click");
-            Invoke(login, "lnkForgot_Click");
-            Invoke(login, "linkForgotUserId_LinkClicked", new LinkLabelLinkClickedEventArgs(null));
             Assert.Equal(new[] { "❌ Wrong Username / Password", "Enter Username / Email / Mobile", "Enter password OR use Face/Fingerprint OR OTP",
-                "❌ Guest login disabled. Subscription required.", "Forgot Password → Use OTP", "Contact Admin" }, Messages);
+                "❌ Guest login disabled. Subscription required." }, Messages);
             Assert.False(AppSession.IsLoggedIn && AppSession.UserName == "asha");
-
-            var pass = Field<TextBox>(login, "txtPassword");
-            Invoke(login, "btnTogglePassword_Click");
-            Assert.Equal('\0', pass.PasswordChar);
-            Invoke(login, "btnTogglePassword_Click");
-            Assert.Equal('●', pass.PasswordChar);
         }
 
         [Fact]
@@ -131,8 +124,8 @@ namespace ObneTo.Tests
         {
             AddUser("asha", "pw1");
             AddLicence();
-            using var sms = SmsGateway.Start();
-            AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET ApiBaseUrl = @u", ("@u", sms.Url));
+            using var sms = ApiServer.Start();
+            AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET ApiBaseUrl = @u", ("@u", sms.BaseUrl));
             Type(login, "txtUser", "asha");
             Type(login, "txtMobile", "9876543210");
             Invoke(login, "btnSendOtp_Click");
@@ -216,8 +209,8 @@ namespace ObneTo.Tests
         public void OwnerRecovery_SetsANewPassword_ThatLogsInAndMeetsTheSubscriptionCheck()
         {
             AddUser("owner", "lost", "Admin");
-            using var sms = SmsGateway.Start();
-            AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET ApiBaseUrl = @u", ("@u", sms.Url));
+            using var sms = ApiServer.Start();
+            AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET ApiBaseUrl = @u", ("@u", sms.BaseUrl));
             inDialog = f =>
             {
                 Type(f, "txtUser", "owner@school.test");

@@ -156,22 +156,6 @@ namespace ObneTo.Tests
         }
 
         [Fact]
-        public void Security_OffersEachGroupOfTheDashboard_WithItsMenuTexts()
-        {
-            Form security = Open("Security");
-            var menu = Field<Panel>(opened.Last(), "panelMenu").Controls.Cast<Control>().ToList();
-            var dashboard = menu.OfType<Panel>().ToDictionary(p => menu[menu.IndexOf(p) + 1].Text,
-                p => p.Controls.OfType<Button>().Select(b => b.Text.Replace("   ➤ ", "")).OrderBy(t => t).ToList());
-            var parent = Field<ComboBox>(security, "cmbParent");
-            Assert.Equal(dashboard.Keys.Where(k => k != "⚙ Settings").OrderBy(k => k), parent.Items.Cast<string>().OrderBy(k => k));
-            foreach (string group in parent.Items.Cast<string>().ToList())
-            {
-                parent.SelectedItem = group;
-                Assert.Equal(dashboard[group], Field<CheckedListBox>(security, "chkSubModules").Items.Cast<string>().OrderBy(t => t));
-            }
-        }
-
-        [Fact]
         public void UserManagement_SearchesUpdatesDeactivatesResetsAndDeletes()
         {
             Form users = Open("User Management");

@@ -195,6 +195,7 @@ namespace ObneTo.Tests
         public void SalaryProcessing_CalculatesFromTheSetupAndAbsentDays_SavesThenUpdatesTheRecord()
         {
             AddSetup(AddStaff("Asha Rao", "Female", "PGT"));
+            AddSetup(AddStaff("Ravi Kumar", "Male", "Clerk"));
             var form = OpenModule("Salary Processing", out frmDashboard dash);
             Invoke(form, "btnProcess_Click");
             Assert.Contains("Please select Employee", Messages);
@@ -216,9 +217,12 @@ namespace ObneTo.Tests
             Assert.Contains("Salary Saved Successfully ✔", Messages);
             Assert.Equal(29100.0, AppMasterHelper.Database.ExecuteScalar<double>("SELECT NetSalary FROM SalaryRecords WHERE Month = 'March' AND Year = '2026'"));
 
+            Field<ComboBox>(form, "cmbEmployee").SelectedIndex = 1;   // the second employee picked, then the form cleared
+            Invoke(form, "btnClear_Click_1");
             Invoke(form, "dgvSalary_CellClick", new DataGridViewCellEventArgs(0, 0));
             Field<TextBox>(form, "txtAbsentDays").Text = "0";
             Invoke(form, "btnProcess_Click");
+            Assert.Equal(new[] { "3000.00", "1500.00", "3600.00", "300.00" }, new[] { "txtHRA", "txtDA", "txtPF", "txtESI" }.Select(Value));
             Invoke(form, "btnSave_Click");
             Assert.Contains("Salary Updated Successfully ✔", Messages);
             var rows = Rows("SELECT NetSalary, AbsentDays FROM SalaryRecords");

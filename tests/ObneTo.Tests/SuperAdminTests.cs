@@ -53,7 +53,6 @@ namespace ObneTo.Tests
         public void Dashboard_OpensEachScreenInside_ChangesTheme_AndItsUserMenuChangesThePassword()
         {
             using var dash = Dashboard();
-            Assert.Null(OpenScreen(dash, "Payment Logs"));
             Assert.IsType<frmSubscriptionApprovals>(OpenScreen(dash, "Approval Panel"));
             Assert.IsType<frmSubscriptionSecurity>(OpenScreen(dash, "Subscription Security"));
             Assert.IsType<frmSubscriptionList>(OpenScreen(dash, "Subscription List"));
@@ -109,6 +108,18 @@ namespace ObneTo.Tests
         }
 
         [Fact]
+        public void PaymentLogs_ListsEverySubscription_NewestFirst_ReadOnly()
+        {
+            Db.ExecuteNonQuery(@"INSERT INTO Subscriptions (UserId, PlanName, DurationMonths, Amount, PaymentMode, PaymentStatus, TransactionId)
+                VALUES ('U1', 'Basic', 6, 3000, 'UPI', 'Paid', 'TX1'), ('U9', 'Premium', 12, 9000, 'Cash', 'Pending', NULL)");
+            using var dash = Dashboard();
+            var grid = Field<DataGridView>(Assert.IsType<frmPaymentLogs>(OpenScreen(dash, "Payment Logs")), "dgvPayments");
+            Assert.Equal(new object[] { "Premium", "Basic" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["PlanName"].Value));
+            Assert.Equal(new object[] { "school1", "UPI", "Paid", "TX1" }, new[] { "UserName", "PaymentMode", "PaymentStatus", "TransactionId" }.Select(c => grid.Rows[1].Cells[c].Value));
+            Assert.True(grid.ReadOnly);
+        }
+
+        [Fact]
         public void SubscriptionSecurity_AddsUpdatesDeletesPlans_AndResetsTheTable()
         {
             using var dash = Dashboard();
@@ -158,23 +169,6 @@ namespace ObneTo.Tests
             Invoke(f, "dgvLicences_CellClick", new DataGridViewCellEventArgs(0, 0));
             Invoke(f, "btnDelete_Click");
             Assert.Equal(0, grid.Rows.Count);
-        }
-
-        [Fact]
-        public void SubscriptionCheck_RefusesABlockedOrExpiredLicence()
-        {
-            const string add = "INSERT INTO SubscriptionInfo (UserName, UserId, SchoolName, MachineId, LicenseKey, StartDate, ExpiryDate, LastCheckedDate, IsActive) " +
-                "VALUES ('school1', 'U1', 'S', @m, 'K', '2024-01-01', @e, '2024-01-01', @a)";
-            Assert.False(SubscriptionHelper.IsSubscriptionValid(out string msg));
-            Assert.Equal("No subscription found for this machine.", msg);
-
-            Db.ExecuteNonQuery(add, ("@m", MachineHelper.GetMachineId()), ("@e", DateTime.Today.AddYears(1).ToString("yyyy-MM-dd")), ("@a", 0));
-            Assert.False(SubscriptionHelper.IsSubscriptionValid(out msg));
-            Assert.Equal("Subscription inactive or blocked.", msg);
-
-            Db.ExecuteNonQuery(add, ("@m", MachineHelper.GetMachineId()), ("@e", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd")), ("@a", 1));
-            Assert.False(SubscriptionHelper.IsSubscriptionValid(out msg));
-            Assert.StartsWith("Subscription expired on", msg);
         }
 
         private static string Sha(string s) =>

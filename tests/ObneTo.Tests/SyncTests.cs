@@ -8,10 +8,10 @@ using Db = EldaNix.AppMasterHelper.Database;
 
 namespace ObneTo.Tests
 {
-    /// <summary>Cloud sync: the dashboard's Sync button and the background sync, against the cloud server stand-in.</summary>
+    /// <summary>Cloud sync: the dashboard's Sync button and the background sync, against the school's server stand-in.</summary>
     public class SyncTests : ProgramTest
     {
-        private readonly CloudServer server = CloudServer.Start();
+        private readonly ApiServer server = ApiServer.Start();
 
         public SyncTests()
         {
@@ -67,19 +67,35 @@ namespace ObneTo.Tests
         }
 
         [Fact]
-        public void BackgroundSync_StartsWithTheDashboard_UploadsChangedStudents_MarksThemSynced_AndStoresADownloadedOne()
+        public void BackgroundSync_StartsWithTheDashboard_UploadsAProfileEdit_KeepsTheRollNumber_AndStoresADownloadedOne()
         {
-            Dashboard();
+            Form adm = OpenModule("Admission", out _);
             Assert.NotNull(typeof(BackgroundSyncService).GetField("_timer", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
-
+            Field<TextBox>(adm, "txtStudentName").Text = "Ravi Kumar";
+            Field<ComboBox>(adm, "cmbGender").SelectedItem = "Male";
+            Field<ComboBox>(adm, "cmbClass").Text = "5";
+            Field<ComboBox>(adm, "cmbSection").SelectedItem = "B";
+            Field<TextBox>(adm, "txtRollNo").Text = "7";
+            Field<TextBox>(adm, "txtPhone").Text = "9876543210";
+            Invoke(adm, "btnSave_Click");
+            string ravi = Db.ExecuteScalar<string>("SELECT StudentId FROM Students WHERE StudentName = 'Ravi Kumar'");
             server.Hold("students", new[] { new { StudentId = "S9", StudentName = "Kiran Das", Class = "7", Phone = "9000000009" } });
-            var run = SyncManager.RunStudentSyncAsync();
-            Pump(() => run.IsCompleted);
+            void Pass() { var run = SyncManager.RunStudentSyncAsync(); Pump(() => run.IsCompleted); }
+            Pass();
 
-            Assert.Equal(new object[] { "S1" }, Values(server.Uploaded("students"), "StudentId"));
-            var rows = Db.GetDataTable("SELECT StudentId, StudentName, IsSynced FROM Students ORDER BY StudentId").AsEnumerable()
-                .Select(r => $"{r["StudentId"]} {r["StudentName"]} {r["IsSynced"]}");
-            Assert.Equal(new[] { "S1 Asha Rao 1", "S2 Vikram Sen 1", "S9 Kiran Das 1" }, rows);
+            Form profile = OpenModule("Profile", out _);
+            var grid = Field<DataGridView>(profile, "dgvStudents");
+            int row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["StudentId"].Value.ToString() == ravi).Index;
+            Invoke(profile, "dgvStudents_CellClick", new DataGridViewCellEventArgs(0, row));
+            Field<TextBox>(profile, "txtPhone").Text = "9111111111";
+            Invoke(profile, "btnUpdate_Click");
+            Pass();
+
+            Assert.Equal(new object[] { "S1", ravi, ravi }, Values(server.Uploaded("students"), "StudentId"));
+            Assert.Equal("9111111111", server.Uploaded("students").Last()["Phone"]);
+            var rows = Db.GetDataTable("SELECT StudentId, StudentName, Phone, RollNo, IsSynced FROM Students ORDER BY StudentName").AsEnumerable()
+                .Select(r => string.Join(" ", r.ItemArray));
+            Assert.Equal(new[] { "S1 Asha Rao 9000000001  1", "S9 Kiran Das 9000000009  1", $"{ravi} Ravi Kumar 9111111111 7 1", "S2 Vikram Sen 9000000002  1" }, rows);
         }
     }
 }

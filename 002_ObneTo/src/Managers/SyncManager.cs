@@ -15,7 +15,7 @@ namespace ObneTo.Managers
     /// </summary>
     public static class SyncManager
     {
-        private static string ApiBaseUrl => CloudSyncHelper.ApiBaseUrl + "/";
+        private static readonly string ApiBaseUrl = "https://api.school-sync.example/api/";
 
         //Push local (Outbox) to online server
         //Fetch updates from server and apply to local SQLite

@@ -206,7 +206,7 @@ namespace ObneTo.Forms
             try
             {
                 if (Directory.Exists(backupDir))
-                    System.Diagnostics.Process.Start("explorer.exe", backupDir);
+                    AppHelper.ShellStart(new System.Diagnostics.ProcessStartInfo { FileName = backupDir, UseShellExecute = true });
                 else
                     MessageBox.Show("Backup folder not found!", "Info",
                         MessageBoxButtons.OK, MessageBoxIcon.Information);

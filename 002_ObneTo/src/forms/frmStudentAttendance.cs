@@ -837,11 +837,11 @@ namespace ObneTo
                             dgvAttendance.Columns.Clear();
 
                             // Set the data source
+                            dgvAttendance.AutoGenerateColumns = true;
                             dgvAttendance.DataSource = dt;
                             dgvAttendance.ReadOnly = true;
                             dgvAttendance.AllowUserToAddRows = false;
                             dgvAttendance.AllowUserToDeleteRows = false;
-                            dgvAttendance.AutoGenerateColumns = true;
                             // Format the columns
                             FormatGridView();
 

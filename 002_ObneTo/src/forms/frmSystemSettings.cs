@@ -126,7 +126,7 @@ namespace ObneTo.Forms
             txtMailProvider = AddField("Mail Host:", new TextBox { Name = "txtMailProvider" }, 2, 1);
             txtMailAppPassword = AddField("Mail Password:", new TextBox { Name = "txtMailAppPassword", PasswordChar = '●' }, 3, 1);
             txtRegistration = AddField("Registration:", new TextBox { Name = "txtRegistration" }, 4, 1);
-            txtApiBaseUrl = AddField("SMS API URL:", new TextBox { Name = "txtApiBaseUrl" }, 5, 1);
+            txtApiBaseUrl = AddField("API Base URL:", new TextBox { Name = "txtApiBaseUrl" }, 5, 1);
             txtLogoPath = AddField("Logo:", new TextBox { Name = "txtLogoPath" }, 6, 1, 145);
 
             btnBrowseLogo = new Button { Text = "📂 Browse", Location = new Point(725, 284), Size = new Size(125, 28) };

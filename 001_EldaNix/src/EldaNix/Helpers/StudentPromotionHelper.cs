@@ -76,7 +76,7 @@ namespace EldaNix.Helpers
                     try
                     {
                         using (var upd = new SQLiteCommand(
-                            "UPDATE Students SET Class=@toClass WHERE StudentId=@id;", conn, trans))
+                            "UPDATE Students SET Class=@toClass, IsSynced=0 WHERE StudentId=@id;", conn, trans))
                         {
                             upd.Parameters.AddWithValue("@toClass", toClass);
                             upd.Parameters.AddWithValue("@id", studentId);

@@ -32,7 +32,7 @@ namespace ObneTo.SyncService
 
         // Default API base
 
-        private static string ApiBaseUrl => EldaNix.Helpers.CloudSyncHelper.ApiBaseUrl + "/students";
+        private const string ApiBaseUrl = "https://localhost:5001/api/students";
 
 
 
@@ -52,7 +52,7 @@ namespace ObneTo.SyncService
 
 
 
-                var response = await _client.PostAsync(ApiBaseUrl + "/sync", content);
+                var response = await _client.PostAsync("https://localhost:5001/api/students/sync", content);
 
                 return response.IsSuccessStatusCode;
 

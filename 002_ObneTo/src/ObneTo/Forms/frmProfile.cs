@@ -237,7 +237,7 @@ namespace ObneTo.Forms
             Phone=@phone, Email=@mail, Address=@addr,
             PostOffice=@post, District=@district, PinCode=@pincode, 
             State=@state, Country=@country, 
-            PhotoPath=@photo
+            PhotoPath=@photo, IsSynced=0
             WHERE StudentId=@id";
 
                     using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))

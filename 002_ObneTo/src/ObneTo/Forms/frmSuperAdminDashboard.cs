@@ -213,6 +213,10 @@ namespace ObneTo
                 case "Subscription List":
                     f = new ObneTo.Forms.frmSubscriptionList();
                     break;
+
+                case "Payment Logs":
+                    f = new ObneTo.Forms.frmPaymentLogs();
+                    break;
             }
 
             if (f != null)

@@ -191,7 +191,7 @@ namespace ObneTo.Services
                 foreach (var s in students)
                 {
                     string sql = @"
-                        INSERT OR REPLACE INTO Students
+                        INSERT INTO Students
                         (StudentId, StudentName, DOB, Gender, AadhaarNo, Class, Section,
                          FatherName, FatherAadhaarNo, MotherName, MotherAadhaarNo,
                          Phone, Email, Address, PostOffice, Tehsil, District, PinCode,
@@ -202,7 +202,16 @@ namespace ObneTo.Services
                          @father, @fAadhaar, @mother, @mAadhaar,
                          @phone, @email, @addr, @post, @tehsil, @district, @pincode,
                          @state, @country, @religion, @category, @caste, @srn, @apaar,
-                         @stateid, @adate, @photo, @lm, @del, @mod);";
+                         @stateid, @adate, @photo, @lm, @del, @mod)
+                        ON CONFLICT(StudentId) DO UPDATE SET
+                         StudentName=excluded.StudentName, DOB=excluded.DOB, Gender=excluded.Gender, AadhaarNo=excluded.AadhaarNo,
+                         Class=excluded.Class, Section=excluded.Section, FatherName=excluded.FatherName, FatherAadhaarNo=excluded.FatherAadhaarNo,
+                         MotherName=excluded.MotherName, MotherAadhaarNo=excluded.MotherAadhaarNo, Phone=excluded.Phone, Email=excluded.Email,
+                         Address=excluded.Address, PostOffice=excluded.PostOffice, Tehsil=excluded.Tehsil, District=excluded.District,
+                         PinCode=excluded.PinCode, State=excluded.State, Country=excluded.Country, Religion=excluded.Religion,
+                         Category=excluded.Category, Caste=excluded.Caste, SRNNo=excluded.SRNNo, ApaarID=excluded.ApaarID,
+                         StateID=excluded.StateID, AdmissionDate=excluded.AdmissionDate, PhotoPath=excluded.PhotoPath,
+                         LastModifiedUtc=excluded.LastModifiedUtc, IsDeleted=excluded.IsDeleted, IsSynced=excluded.IsSynced;";
 
                     using var cmd = new SQLiteCommand(sql, conn);
                     FillParameters(cmd, s);

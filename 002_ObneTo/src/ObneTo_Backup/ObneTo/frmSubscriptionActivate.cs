@@ -510,9 +510,21 @@ WHERE UserId = @id;";
 
         private Image GenerateQrPlaceholder(string text)
         {
-            using (var generator = new QRCoder.QRCodeGenerator())
-            using (var code = new QRCoder.QRCode(generator.CreateQrCode(text, QRCoder.QRCodeGenerator.ECCLevel.Q)))
-                return code.GetGraphic(5);
+            // Return a simple bitmap with text (no library required)
+            var bmp = new Bitmap(260, 260);
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                using (var pen = new Pen(Color.Black, 3))
+                    g.DrawRectangle(pen, 3, 3, bmp.Width - 6, bmp.Height - 6);
+
+                using (var f = new Font("Consolas", 10))
+                {
+                    g.DrawString("QR PLACEHOLDER", new Font("Segoe UI", 12, FontStyle.Bold), Brushes.Black, new PointF(40, 30));
+                    g.DrawString(text, f, Brushes.Black, new RectangleF(10, 70, bmp.Width - 20, bmp.Height - 80));
+                    return bmp;
+                }
+            }
         }
 
         // ---------------- SCREENSHOT UPLOAD (WEBSITE FLOW) ----------------

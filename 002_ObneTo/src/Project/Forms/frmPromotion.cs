@@ -230,7 +230,7 @@ namespace ObneTo.Forms
                     string sid = row.Cells["StudentId"].Value.ToString();
 
                     // Update class
-                    using (var cmd = new System.Data.SQLite.SQLiteCommand("UPDATE Students SET Class=@toClass WHERE StudentId=@id;", conn))
+                    using (var cmd = new System.Data.SQLite.SQLiteCommand("UPDATE Students SET Class=@toClass, IsSynced=0 WHERE StudentId=@id;", conn))
                     {
                         cmd.Parameters.AddWithValue("@toClass", cmbToClass.Text);
                         cmd.Parameters.AddWithValue("@id", sid);
