@@ -1,6 +1,5 @@
 // Stand-in for the school's server at SystemSettings.ApiBaseUrl (BaseUrl = http://127.0.0.1:{port}/api), the one URL that
-// SMSHelper, the cloud sync (CloudSyncHelper, ObneTo.Services.SyncManager, ObneTo.Managers.SyncManager) and the website
-// link use. It answers:
+// SMSHelper, the cloud sync (CloudSyncHelper, ObneTo.Services.SyncManager) and the website link use. It answers:
 //   GET  {base}?mobile=..&message=..    an SMS (SMSHelper): kept (mobile and decoded text), answered as a gateway does: JSON
 //                                       with a message id, or 400 with the reason (missing mobile or message, not a phone number)
 //   POST {base}/{entity}/sync-upload, POST {base}/students/sync, POST {base}/{entity}   JSON rows (an array, or one object)
