@@ -2,8 +2,8 @@
 // SMSHelper, the cloud sync (CloudSyncHelper, ObneTo.Services.SyncManager) and the website link use. It answers:
 //   GET  {base}?mobile=..&message=..    an SMS (SMSHelper): kept (mobile and decoded text), answered as a gateway does: JSON
 //                                       with a message id, or 400 with the reason (missing mobile or message, not a phone number)
-//   POST {base}/{entity}/sync-upload, POST {base}/students/sync, POST {base}/{entity}   JSON rows (an array, or one object)
-//   GET  {base}/{entity}/sync-download, GET {base}/students/updated, GET {base}/{entity}/all, GET {base}/{entity}
+//   POST {base}/{entity}/sync-upload, POST {base}/students/sync   JSON rows (an array, or one object)
+//   GET  {base}/{entity}/sync-download, GET {base}/students/updated
 // Entities are matched without regard to case ("students" = "Students"). Every upload is kept per entity (Uploaded) and
 // merged into the rows the server holds (a row replaces a held row with the same value in its first "...Id" field);
 // downloads answer with the held rows, which Hold sets. Read back by hand: GET {base} (counts per entity),
@@ -66,9 +66,9 @@ namespace StandIns
                     return new Response { Body = JsonConvert.SerializeObject(held.Keys.Union(uploaded.Keys, StringComparer.OrdinalIgnoreCase).ToDictionary(
                         e => e, e => new { uploaded = uploaded.TryGetValue(e, out var u) ? u.Count : 0, held = held.TryGetValue(e, out var h) ? h.Count : 0 }), Formatting.Indented) };
                 string entity = segments[0], action = segments.Count > 1 ? segments[1] : "";
-                if (request.Method == "GET" && (action == "" || action == "sync-download" || action == "updated" || action == "all"))
+                if (request.Method == "GET" && (action == "sync-download" || action == "updated"))
                     return new Response { Body = JsonConvert.SerializeObject(held.TryGetValue(entity, out var rows) ? rows : new List<JObject>()) };
-                if (request.Method == "POST" && (action == "" || action == "sync-upload" || action == "sync"))
+                if (request.Method == "POST" && (action == "sync-upload" || action == "sync"))
                 {
                     JToken body;
                     try { body = JToken.ReadFrom(new JsonTextReader(new StringReader(request.Body)) { DateParseHandling = DateParseHandling.None }); }
