@@ -116,7 +116,15 @@ namespace EldaNix.Helpers
                         else if (line.Contains("REAL")) type = "REAL";
                         else if (line.Contains("BLOB")) type = "BLOB";
 
-                        using (var alterCmd = new SQLiteCommand($"ALTER TABLE {tableName} ADD COLUMN {col} {type};", con))
+                        string def = "";
+                        int defIdx = line.IndexOf(" DEFAULT ", StringComparison.OrdinalIgnoreCase);
+                        if (defIdx >= 0)
+                        {
+                            def = line.Substring(defIdx).Split(new[] { "--" }, StringSplitOptions.None)[0].Trim().TrimEnd(',').Trim();
+                            if (def.Contains("(") || def.IndexOf("CURRENT_", StringComparison.OrdinalIgnoreCase) >= 0) def = "";
+                        }
+
+                        using (var alterCmd = new SQLiteCommand($"ALTER TABLE {tableName} ADD COLUMN {col} {type} {def};", con))
                             alterCmd.ExecuteNonQuery();
 
                         Log($"🧩 Added column '{col}' in '{tableName}'.");
@@ -1165,7 +1173,7 @@ CREATE TABLE IF NOT EXISTS SubscriptionInfo (
                     {
                         new SQLiteCommand(@"
                 INSERT INTO SuperAdmin
-                (UserName, Password, UserRole, IsActive, CreatedOn)
+                (UserName, PasswordHash, UserRole, IsActive, CreatedOn)
                 VALUES
                 ('SuperAdmin', 'CHANGE_ME_PASSWORD', 'SuperAdmin', 1, datetime('now'));
             ", con).ExecuteNonQuery();
