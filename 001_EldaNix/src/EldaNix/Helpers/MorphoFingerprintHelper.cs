@@ -90,7 +90,21 @@ public static class MorphoFingerprintHelper
 
         if (string.IsNullOrEmpty(pidXml)) return false;
 
-        return pidXml.Contains("<PidData>");
+        if (!pidXml.Contains("<PidData>")) return false;
+
+        try
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml(pidXml.Trim());
+            var resp = doc.SelectSingleNode("/PidData/Resp") as System.Xml.XmlElement;
+            if (resp == null || resp.GetAttribute("errCode").Trim() != "0") return false;
+            var data = doc.SelectSingleNode("/PidData/Data");
+            return data != null && !string.IsNullOrWhiteSpace(data.InnerText);
+        }
+        catch (System.Xml.XmlException)
+        {
+            return false;
+        }
 
     }
 
