@@ -138,7 +138,11 @@ namespace EldaNix.Helpers
                 yPos,
                 e.MarginBounds.Width,
                 e.MarginBounds.Height - yPos - 40);
-            e.Graphics.DrawString(_contentToPrint, _fontNormal, Brushes.Black, contentArea);
+            string remaining = _contentToPrint ?? string.Empty;
+            int charsFitted, linesFilled;
+            e.Graphics.MeasureString(remaining, _fontNormal, contentArea.Size, StringFormat.GenericDefault, out charsFitted, out linesFilled);
+            e.Graphics.DrawString(remaining.Substring(0, charsFitted), _fontNormal, Brushes.Black, contentArea, StringFormat.GenericDefault);
+            _contentToPrint = charsFitted > 0 ? remaining.Substring(charsFitted) : string.Empty;
 
             // Footer
             string footerText = $"Printed on: {DateTime.Now:dd/MM/yyyy hh:mm tt}";
@@ -147,7 +151,7 @@ namespace EldaNix.Helpers
                 leftMargin,
                 e.MarginBounds.Bottom - footerSize.Height);
 
-            e.HasMorePages = false;
+            e.HasMorePages = _contentToPrint.Length > 0;
         }
 
         /// <summary>
