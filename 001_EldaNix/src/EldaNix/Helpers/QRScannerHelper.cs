@@ -17,6 +17,7 @@ namespace EldaNix.Helpers
         private static PictureBox? previewBox = null;
         private static Bitmap? currentFrame = null;
         private static Action<string>? onResult = null;
+        private static readonly object frameLock = new object();
 
         public static void Start(int cameraIndex, Action<string> onDetect, PictureBox? previewTarget = null)
         {
@@ -53,16 +54,22 @@ namespace EldaNix.Helpers
         {
             try
             {
-                currentFrame = (Bitmap)eventArgs.Frame.Clone();
+                lock (frameLock)
+                {
+                    var previousFrame = currentFrame;
+                    currentFrame = (Bitmap)eventArgs.Frame.Clone();
+                    previousFrame?.Dispose();
+                }
 
                 if (previewBox != null && !previewBox.IsDisposed)
                 {
-                    previewBox.Invoke(new Action(() =>
+                    var previewFrame = (Bitmap)eventArgs.Frame.Clone();
+                    previewBox.BeginInvoke(new Action(() =>
                     {
                         if (!previewBox.IsDisposed)
                         {
                             previewBox.Image?.Dispose();
-                            previewBox.Image = (Bitmap)currentFrame.Clone();
+                            previewBox.Image = previewFrame;
                         }
                     }));
                 }
@@ -89,7 +96,9 @@ namespace EldaNix.Helpers
                     }
                 };
 
-                var result = reader.Decode(currentFrame);
+                Result result;
+                lock (frameLock)
+                    result = reader.Decode(currentFrame);
 
                 if (result != null && !string.IsNullOrEmpty(result.Text))
                 {
