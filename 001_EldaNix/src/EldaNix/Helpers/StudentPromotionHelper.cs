@@ -51,12 +51,12 @@ namespace EldaNix.Helpers
                      ORDER BY m2.Semester DESC LIMIT 1) AS NewPercent
                 FROM Students s
                 LEFT JOIN StudentMarks m ON s.StudentId = m.StudentId
-                WHERE s.Class LIKE @cls
+                WHERE s.Class = @cls COLLATE NOCASE
                 GROUP BY s.StudentId, s.StudentName, s.Class, s.FatherName;";
 
                 using (var cmd = new SQLiteDataAdapter(query, conn))
                 {
-                    cmd.SelectCommand.Parameters.AddWithValue("@cls", fromClass + "%");
+                    cmd.SelectCommand.Parameters.AddWithValue("@cls", fromClass);
                     var dt = new DataTable();
                     cmd.Fill(dt);
                     return dt;
