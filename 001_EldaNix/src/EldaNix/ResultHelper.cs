@@ -167,6 +167,12 @@ namespace EldaNix
                         '' AS ResultStatus,
                         'Auto-generated' AS Remarks
                     FROM Exam_Marks
+                    WHERE NOT EXISTS (
+                        SELECT 1 FROM Exam_Result r
+                        WHERE r.StudentId = Exam_Marks.StudentId
+                          AND r.ClassName = Exam_Marks.ClassName
+                          AND r.Section = Exam_Marks.Section
+                          AND r.Session = @ses)
                     GROUP BY StudentId, ClassName, Section;";
 
                 using (var cmd = new SQLiteCommand(insertSql, conn))
@@ -190,10 +196,12 @@ namespace EldaNix
                       ResultStatus = CASE
                           WHEN Percentage >= 33 THEN 'Pass'
                           ELSE 'Fail'
-                      END;";
+                      END
+                      WHERE Session = @ses AND Grade = '';";
 
                 using (var cmd = new SQLiteCommand(updateSql, conn))
                 {
+                    cmd.Parameters.AddWithValue("@ses", session);
                     cmd.ExecuteNonQuery();
                     return true;
                 }
