@@ -12,7 +12,7 @@ namespace EldaNix.Helpers
     {
         private VideoCapture capture;
         private Thread cameraThread;
-        private bool isRunning;
+        private volatile bool isRunning;
 
         // Frame captured event
         public event Action<Bitmap> OnFrameCaptured;
@@ -70,15 +70,15 @@ namespace EldaNix.Helpers
             isRunning = false;
             Thread.Sleep(100); // give thread time to exit
 
+            if (cameraThread != null && cameraThread.IsAlive)
+                cameraThread.Join(); // wait for thread to finish
+
             if (capture != null)
             {
                 capture.Release();
                 capture.Dispose();
                 capture = null;
             }
-
-            if (cameraThread != null && cameraThread.IsAlive)
-                cameraThread.Join(); // wait for thread to finish
         }
     }
 }
