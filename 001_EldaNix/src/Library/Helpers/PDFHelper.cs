@@ -19,7 +19,7 @@ namespace EldaNix.Helpers
 
                 string fullPath = filePath;
                 string dir = Path.GetDirectoryName(fullPath) ?? "";
-                if (!Directory.Exists(dir))
+                if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir))
                     Directory.CreateDirectory(dir);
 
                 using (var doc = new PdfDocument())
