@@ -98,10 +98,17 @@ namespace EldaNix.Helpers
             }
 
             cam = new VideoCaptureDevice(cameras[0].MonikerString);
+            Image? lastFrame = null;
             cam.NewFrame += (object s, NewFrameEventArgs e) =>
             {
                 Image img = (Bitmap)e.Frame.Clone();
-                activePicBox!.Invoke(new MethodInvoker(() => activePicBox.Image = img));
+                activePicBox!.Invoke(new MethodInvoker(() =>
+                {
+                    var old = lastFrame;
+                    activePicBox.Image = img;
+                    lastFrame = img;
+                    old?.Dispose();
+                }));
             };
             cam.Start();
 
