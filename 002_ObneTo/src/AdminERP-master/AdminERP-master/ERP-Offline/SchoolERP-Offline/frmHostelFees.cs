@@ -33,6 +33,7 @@ namespace ZenneLor
             txtSearch.TextChanged += txtSearch_TextChanged;
             dgvFees.CellClick += dgvFees_CellClick;
             txtPaidAmount.TextChanged += CalculateBalance;
+            txtFeeAmount.TextChanged += CalculateBalance;
         }
 
         SQLiteConnection GetConnection()
@@ -50,7 +51,7 @@ SELECT FeeId, StudentName, ClassName, RollNo,
        HostelName, RoomNo,
        Month, Year,
        FeeAmount, PaidAmount, BalanceAmount,
-       PaymentDate, PaymentMode
+       PaymentDate, PaymentMode, Remarks
 FROM Hostel_Fees
 WHERE IFNULL(IsDeleted,0)=0
 AND (
@@ -75,6 +76,13 @@ ORDER BY PaymentDate DESC";
             if (string.IsNullOrWhiteSpace(txtStudentName.Text))
             {
                 MessageBox.Show("Student Name required");
+                return;
+            }
+
+            if (!decimal.TryParse(txtFeeAmount.Text, out decimal fee) ||
+                !decimal.TryParse(txtPaidAmount.Text, out decimal paid))
+            {
+                MessageBox.Show("Valid Fee and Paid Amount required");
                 return;
             }
 
@@ -117,9 +125,9 @@ WHERE FeeId=@id
                     cmd.Parameters.AddWithValue("@rm", txtRoomNo.Text.Trim());
                     cmd.Parameters.AddWithValue("@m", cmbMonth.Text);
                     cmd.Parameters.AddWithValue("@y", txtYear.Text);
-                    cmd.Parameters.AddWithValue("@fa", Convert.ToDecimal(txtFeeAmount.Text));
-                    cmd.Parameters.AddWithValue("@pa", Convert.ToDecimal(txtPaidAmount.Text));
-                    cmd.Parameters.AddWithValue("@ba", Convert.ToDecimal(txtBalance.Text));
+                    cmd.Parameters.AddWithValue("@fa", fee);
+                    cmd.Parameters.AddWithValue("@pa", paid);
+                    cmd.Parameters.AddWithValue("@ba", fee - paid);
                     cmd.Parameters.AddWithValue("@pd", dtpPayment.Value.ToString("yyyy-MM-dd"));
                     cmd.Parameters.AddWithValue("@pm", cmbPaymentMode.Text);
                     cmd.Parameters.AddWithValue("@re", txtRemarks.Text.Trim());
@@ -190,6 +198,7 @@ WHERE FeeId=@id
             txtBalance.Text = r.Cells["BalanceAmount"].Value.ToString();
             cmbPaymentMode.Text = r.Cells["PaymentMode"].Value.ToString();
             dtpPayment.Value = DateTime.Parse(data["PaymentDate"].ToString());
+            txtRemarks.Text = data["Remarks"].ToString();
         }
 
         void SetupGrid()
