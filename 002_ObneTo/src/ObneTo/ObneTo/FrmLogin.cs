@@ -189,6 +189,7 @@ namespace ObneTo
             {
                 MessageBox.Show("✅ Super Admin Login");
                 new frmDashboard().Show();
+                DialogResult = DialogResult.OK;
                 this.Close();
                 return;
             }
@@ -217,6 +218,7 @@ namespace ObneTo
             MessageBox.Show("✅ Login Success (" + via + ")");
 
             new frmDashboard().Show();
+            DialogResult = DialogResult.OK;
             this.Close();
         }
 

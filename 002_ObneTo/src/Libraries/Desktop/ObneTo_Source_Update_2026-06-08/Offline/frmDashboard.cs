@@ -219,8 +219,8 @@ namespace ObneTo
                     using (var frm = new frmLogin())
                     {
                         frm.StartPosition = FormStartPosition.CenterParent;
-                        frm.ShowDialog();
-                        this.Hide();
+                        if (frm.ShowDialog() == DialogResult.OK)
+                            this.Hide();
                     }
                     RefreshDashboardUserInfo();
                 });
@@ -610,6 +610,8 @@ namespace ObneTo
                     return;
                 }
 
+                foreach (Control old in panelContainer.Controls.Cast<Control>().ToList())
+                    old.Dispose();
                 panelContainer.Controls.Clear();
 
                 if (!AppSession.IsGuest &&
