@@ -158,6 +158,7 @@ namespace ObneTo.Forms
             if (MessageBox.Show("Delete this question?", "Confirm", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
                 AcademicsHelper.DeleteQuestion(id);
+                if (editingId == id) editingId = null;
                 LoadQuestions();
                 ConfigureGridStyle();
             }
