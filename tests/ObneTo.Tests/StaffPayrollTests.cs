@@ -136,8 +136,7 @@ namespace ObneTo.Tests
             });
             Assert.Contains("✅ Staff report exported successfully.", Messages);
             using (var book = new XLWorkbook(file))
-                Assert.Equal(new[] { "Asha Rao", "Meena Das", "Ravi Kumar" },
-                    book.Worksheet(1).Column(2).CellsUsed().Skip(1).Take(3).Select(c => c.GetString()));
+                Assert.Equal(new[] { "Asha Rao" }, book.Worksheet(1).Column(2).CellsUsed().Skip(1).Select(c => c.GetString()));
 
             int pages = 0;
             WhenDialogOpens(() => Invoke(reports, "btnPrint_Click"), dialog =>

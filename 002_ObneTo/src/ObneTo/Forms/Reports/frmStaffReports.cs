@@ -187,7 +187,7 @@ namespace ObneTo.Forms
                 {
                     if (sfd.ShowDialog() == DialogResult.OK)
                     {
-                        Export.ToExcel(fullData, sfd.FileName);
+                        Export.ToExcel(fullData.DefaultView.ToTable(), sfd.FileName);
                         MessageBox.Show("✅ Staff report exported successfully.", "Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
@@ -208,7 +208,7 @@ namespace ObneTo.Forms
                     MessageBox.Show("No data to print.");
                     return;
                 }
-                EldaNix.Helpers.PrintHelper.PrintDataTable("Staff Report", fullData);
+                EldaNix.Helpers.PrintHelper.PrintDataTable("Staff Report", fullData.DefaultView.ToTable());
             }
             catch (Exception ex)
             {
