@@ -5,6 +5,7 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using EldaNix;  // 🔥 Shared helpers (AppMasterHelper, AppSession, FormLock, etc.)
@@ -369,7 +370,7 @@ namespace ObneTo.Forms
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
             if (feeTable == null) return;
-            string search = txtSearch.Text.Trim().Replace("'", "''");
+            string search = Regex.Replace(txtSearch.Text.Trim(), @"[\[\]\*%]", "[$0]").Replace("'", "''");
 
             if (string.IsNullOrWhiteSpace(search))
             {
