@@ -328,6 +328,7 @@ namespace ObneTo.Forms
 
         private void ClearForm()
         {
+            txtStudentId.Clear();
             txtStudentName.Clear();
             cmbClass.SelectedIndex = -1;
             txtSection.Clear();
