@@ -212,6 +212,10 @@ VALUES
                         dtpDOE.Checked = true;
                         dtpDOE.Value = DateTime.Parse(reader["DOE"].ToString());
                     }
+                    else
+                    {
+                        dtpDOE.Checked = false;
+                    }
 
                     btnSave.Enabled = false;
                     btnUpdate.Enabled = true;
@@ -397,9 +401,8 @@ ORDER BY T.SetupId DESC";
 
             try
             {
-                SelectedSetupId = Convert.ToInt32(dgv.Rows[e.RowIndex].Cells["SetupId"].Value);
-
                 cmbEmployee.Text = dgv.Rows[e.RowIndex].Cells["Employee"].Value.ToString();
+                SelectedSetupId = Convert.ToInt32(dgv.Rows[e.RowIndex].Cells["SetupId"].Value);
                 txtStaffID.Text = dgv.Rows[e.RowIndex].Cells["StaffId"].Value.ToString();
                 txtDesignation.Text = dgv.Rows[e.RowIndex].Cells["Designation"].Value.ToString();
                 dtpDOJ.Value = DateTime.Parse(dgv.Rows[e.RowIndex].Cells["DOJ"].Value.ToString());
@@ -433,6 +436,8 @@ ORDER BY T.SetupId DESC";
         void ClearForm()
         {
             cmbEmployee.SelectedIndex = -1;
+            EmployeeId = 0;
+            SelectedSetupId = 0;
             txtStaffID.Clear();
             txtDesignation.Clear();
             dtpDOJ.Value = DateTime.Now;
@@ -451,6 +456,7 @@ ORDER BY T.SetupId DESC";
             dtpEffective.Value = DateTime.Now;
             dtpNextIncDate.Value = DateTime.Now;
 
+            btnSave.Enabled = true;
             btnUpdate.Enabled = false;
         }
 
