@@ -68,6 +68,7 @@ namespace ObneTo
         {
             if (_generatedOtp == "" || !UserAuthHelper.LoginWithOTP(txtOtp.Text.Trim(), _generatedOtp))
             {
+                _generatedOtp = "";
                 MessageBox.Show("❌ Wrong OTP");
                 return;
             }
