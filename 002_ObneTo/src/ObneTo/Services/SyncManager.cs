@@ -87,7 +87,9 @@ namespace ObneTo.Services
                                 Class = reader["Class"]?.ToString() ?? "",
                                 Section = reader["Section"]?.ToString() ?? "",
                                 FatherName = reader["FatherName"]?.ToString() ?? "",
+                                FatherAadhaarNo = reader["FatherAadhaarNo"]?.ToString() ?? "",
                                 MotherName = reader["MotherName"]?.ToString() ?? "",
+                                MotherAadhaarNo = reader["MotherAadhaarNo"]?.ToString() ?? "",
                                 Phone = reader["Phone"]?.ToString() ?? "",
                                 Email = reader["Email"]?.ToString() ?? "",
                                 Address = reader["Address"]?.ToString() ?? "",
@@ -211,7 +213,8 @@ namespace ObneTo.Services
                          PinCode=excluded.PinCode, State=excluded.State, Country=excluded.Country, Religion=excluded.Religion,
                          Category=excluded.Category, Caste=excluded.Caste, SRNNo=excluded.SRNNo, ApaarID=excluded.ApaarID,
                          StateID=excluded.StateID, AdmissionDate=excluded.AdmissionDate, PhotoPath=excluded.PhotoPath,
-                         LastModifiedUtc=excluded.LastModifiedUtc, IsDeleted=excluded.IsDeleted, IsSynced=excluded.IsSynced;";
+                         LastModifiedUtc=excluded.LastModifiedUtc, IsDeleted=excluded.IsDeleted, IsSynced=excluded.IsSynced
+                        WHERE Students.IsSynced = 1;";
 
                     using var cmd = new SQLiteCommand(sql, conn);
                     FillParameters(cmd, s);
