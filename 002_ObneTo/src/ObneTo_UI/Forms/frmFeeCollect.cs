@@ -157,7 +157,7 @@ namespace ObneTo.Forms
             using (var con = AppMasterHelper.Database.GetConnection())
             {
                 con.Open();
-                // Group by StudentId + StudentName + Class
+                // Group by StudentId + StudentName + Class + ReceiptNo
                 string query = @"
         SELECT 
             MIN(Id) AS Id,
@@ -167,7 +167,7 @@ namespace ObneTo.Forms
             Class,
             SUM(AmountPaid) AS TotalFee
         FROM FeeCollection
-        GROUP BY StudentId, StudentName, Class
+        GROUP BY StudentId, StudentName, Class, ReceiptNo
         ORDER BY StudentName;
     ";
 
@@ -875,8 +875,8 @@ namespace ObneTo.Forms
                             if (finalAmount < 0) finalAmount = 0;
 
                             string query = @"INSERT INTO FeeCollection
-(ReceiptNo, StudentId, StudentName, Class, FeeHead, FeeAmount, Quantity, Discount, AmountPaid, PaymentMode, PaymentDate, Remarks, PaymentType, FromMonth, ToMonth, Discount, CreatedAt)
-VALUES (@rno, @sid, @sname, @class, @fhead, @famt, @qty, @disc, @amt, @pmode, @pdate, @rem, @ptype, @fmonth, @tmonth, @discBy, @created)";
+(ReceiptNo, StudentId, StudentName, Class, FeeHead, FeeAmount, Quantity, Discount, AmountPaid, PaymentMode, PaymentDate, Remarks, PaymentType, FromMonth, ToMonth, CreatedAt)
+VALUES (@rno, @sid, @sname, @class, @fhead, @famt, @qty, @disc, @amt, @pmode, @pdate, @rem, @ptype, @fmonth, @tmonth, @created)";
 
                             using (var cmd = new SQLiteCommand(query, conSave))
                             {
@@ -896,7 +896,6 @@ VALUES (@rno, @sid, @sname, @class, @fhead, @famt, @qty, @disc, @amt, @pmode, @p
                                 cmd.Parameters.AddWithValue("@ptype", paymentType);
                                 cmd.Parameters.AddWithValue("@fmonth", row["FromMonth"]);
                                 cmd.Parameters.AddWithValue("@tmonth", row["ToMonth"]);
-                                cmd.Parameters.AddWithValue("@discBy", AppMasterHelper.CurrentUser.IsAdmin ? AppMasterHelper.CurrentUser.UserName : (object)DBNull.Value);
                                 cmd.Parameters.AddWithValue("@created", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
                                 cmd.ExecuteNonQuery();
@@ -1213,7 +1212,7 @@ VALUES (@rno, @sid, @sname, @class, @fhead, @famt, @qty, @disc, @amt, @pmode, @p
                 Class,
                 SUM(AmountPaid) AS TotalFee
             FROM FeeCollection
-            GROUP BY StudentId, StudentName, Class
+            GROUP BY StudentId, StudentName, Class, ReceiptNo
             ORDER BY StudentName;
         ";
 
@@ -1879,12 +1878,12 @@ VALUES (@rno, @sid, @sname, @class, @fhead, @famt, @qty, @disc, @amt, @pmode, @p
 
                 case "Quarterly":
                     txtQty.Text = "3";
-                    toIndex = (fromIndex + 2) % 12;
+                    toIndex = Math.Min(fromIndex + 2, 11);
                     break;
 
                 case "Half-Yearly":
                     txtQty.Text = "6";
-                    toIndex = (fromIndex + 5) % 12;
+                    toIndex = Math.Min(fromIndex + 5, 11);
                     break;
 
                 case "Yearly":
