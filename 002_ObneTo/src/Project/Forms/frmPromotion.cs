@@ -127,11 +127,11 @@ namespace ObneTo.Forms
                     ORDER BY m2.Semester DESC LIMIT 1) AS NewPercent
                    FROM Students s
                    LEFT JOIN StudentMarks m ON s.StudentId = m.StudentId
-                   WHERE s.Class LIKE @cls
+                   WHERE s.Class = @cls COLLATE NOCASE
                    GROUP BY s.StudentId, s.StudentName, s.Class, s.FatherName", conn))
                 {
                     string fromCls = cmbFromClass.Text.Trim();
-                    da.SelectCommand.Parameters.AddWithValue("@cls", fromCls + "%");
+                    da.SelectCommand.Parameters.AddWithValue("@cls", fromCls);
 
                     studentTable = new DataTable();
                     da.Fill(studentTable);
