@@ -281,6 +281,7 @@ namespace ObneTo.Forms
             cmbUsers.Name = "cmbUsers";
             cmbUsers.Size = new System.Drawing.Size(313, 29);
             cmbUsers.TabIndex = 1;
+            cmbUsers.SelectedIndexChanged += cmbParent_SelectedIndexChanged;
             // 
             // cmbParent
             // 
