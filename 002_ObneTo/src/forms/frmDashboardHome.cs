@@ -54,6 +54,7 @@ namespace ObneTo.Forms
             lblTotalStaff.Text = Count("Staff").ToString();
             lblTodayAdmissions.Text = CountTodayAdmissions().ToString();
             lblTotalFees.Text = GetTotalFees().ToString("₹0,00.00");
+            lblAdminNotice.Text = GetLatestNotice();
         }
 
         private void LoadStaffNoticeBoard()
