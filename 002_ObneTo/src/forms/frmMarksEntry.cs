@@ -142,8 +142,8 @@ namespace ZenneLor
                 {
                     if (string.IsNullOrWhiteSpace(txtSearch.Text))
                     {
-                        txtSearch.Text = "🔍 Search...";
                         txtSearch.ForeColor = System.Drawing.Color.Gray;
+                        txtSearch.Text = "🔍 Search...";
                     }
                 };
             }
@@ -234,7 +234,7 @@ namespace ZenneLor
                 if (dt.Rows.Count > 0)
                 {
                     DataRow row = dt.Rows[0];
-                    txtRollNo.Text = row["StudentId"].ToString();      // RollNo
+                    txtRollNo.Text = AppMasterHelper.Database.ExecuteScalar<string>("SELECT RollNo FROM Students WHERE StudentId=@id", ("@id", row["StudentId"]));      // RollNo
                     cmbClass.Text = row["Class"].ToString();      // Class
                     cmbSection.Text = row["Section"].ToString();    // Section
                 }
