@@ -457,11 +457,13 @@ namespace ObneTo
                     con.Open();
                     string query = @"SELECT StudentId, RollNo, StudentName 
                      FROM Students WHERE Class = @Class 
+                     AND Section = @Section
                      ORDER BY CAST(RollNo AS INTEGER)";
 
                     using (SQLiteCommand cmd = new SQLiteCommand(query, con))
                     {
                         cmd.Parameters.AddWithValue("@Class", cmbClass.Text);
+                        cmd.Parameters.AddWithValue("@Section", cmbSection.Text);
 
                         using (SQLiteDataReader dr = cmd.ExecuteReader())
                         {
