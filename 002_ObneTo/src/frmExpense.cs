@@ -80,6 +80,16 @@ INSERT INTO Ledger (EntryDate,EntryType,Head,Description,Debit,Credit,ReferenceN
 VALUES (@d,'Expense',@h,@desc,@a,0,@ref,@dt);
 "
                 : @"
+UPDATE Ledger SET
+EntryDate=@d,
+Head=@h,
+Description=@desc,
+Debit=@a,
+ReferenceNo=@ref
+WHERE rowid=(SELECT l.rowid FROM Ledger l JOIN Expense_Master e ON e.ExpenseId=@id
+WHERE l.EntryType='Expense' AND l.EntryDate=e.ExpenseDate AND l.Head=e.ExpenseHead
+AND IFNULL(l.Description,'')=IFNULL(e.Description,'') AND l.Debit=e.Amount
+AND IFNULL(l.ReferenceNo,'')=IFNULL(e.ReferenceNo,'') LIMIT 1);
 UPDATE Expense_Master SET
 ExpenseDate=@d,
 ExpenseHead=@h,
@@ -125,6 +135,10 @@ WHERE ExpenseId=@id
                 con.Open();
 
                 using (SQLiteCommand cmd = new SQLiteCommand(
+                "DELETE FROM Ledger WHERE rowid=(SELECT l.rowid FROM Ledger l JOIN Expense_Master e ON e.ExpenseId=@id " +
+                "WHERE IFNULL(e.IsDeleted,0)=0 AND l.EntryType='Expense' AND l.EntryDate=e.ExpenseDate AND l.Head=e.ExpenseHead " +
+                "AND IFNULL(l.Description,'')=IFNULL(e.Description,'') AND l.Debit=e.Amount " +
+                "AND IFNULL(l.ReferenceNo,'')=IFNULL(e.ReferenceNo,'') LIMIT 1); " +
                 "UPDATE Expense_Master SET IsDeleted=1 WHERE ExpenseId=@id", con))
                 {
                     cmd.Parameters.AddWithValue("@id", editExpenseId);
