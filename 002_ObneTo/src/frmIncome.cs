@@ -80,6 +80,18 @@ INSERT INTO Ledger (EntryDate,EntryType,Head,Description,Debit,Credit,ReferenceN
 VALUES (@d,'Income',@h,@desc,0,@a,@ref,@dt);
 "
                 : @"
+UPDATE Ledger SET
+EntryDate=@d,
+Head=@h,
+Description=@desc,
+Credit=@a,
+ReferenceNo=@ref
+WHERE rowid=(SELECT l.rowid FROM Ledger l, Income_Master i
+WHERE i.IncomeId=@id AND l.EntryType='Income'
+AND l.EntryDate IS i.IncomeDate AND l.Head IS i.IncomeHead
+AND l.Description IS i.Description AND l.Credit IS i.Amount
+AND l.ReferenceNo IS i.ReferenceNo AND l.CreatedOn IS i.CreatedOn
+LIMIT 1);
 UPDATE Income_Master SET
 IncomeDate=@d,
 IncomeHead=@h,
@@ -125,6 +137,11 @@ WHERE IncomeId=@id
                 con.Open();
 
                 using (SQLiteCommand cmd = new SQLiteCommand(
+                "DELETE FROM Ledger WHERE rowid=(SELECT l.rowid FROM Ledger l, Income_Master i " +
+                "WHERE i.IncomeId=@id AND IFNULL(i.IsDeleted,0)=0 AND l.EntryType='Income' " +
+                "AND l.EntryDate IS i.IncomeDate AND l.Head IS i.IncomeHead " +
+                "AND l.Description IS i.Description AND l.Credit IS i.Amount " +
+                "AND l.ReferenceNo IS i.ReferenceNo AND l.CreatedOn IS i.CreatedOn LIMIT 1); " +
                 "UPDATE Income_Master SET IsDeleted=1 WHERE IncomeId=@id", con))
                 {
                     cmd.Parameters.AddWithValue("@id", editIncomeId);
