@@ -77,6 +77,14 @@ ORDER BY IssueDate DESC";
                 return;
             }
 
+            decimal mo, mm;
+            if (!decimal.TryParse(txtMarksObtained.Text, out mo) ||
+                !decimal.TryParse(txtMaxMarks.Text, out mm))
+            {
+                MessageBox.Show("Marks Obtained and Max Marks must be numeric");
+                return;
+            }
+
             using (SQLiteConnection con = GetConnection())
             {
                 con.Open();
@@ -116,8 +124,8 @@ WHERE MarksheetId=@id
                     cmd.Parameters.AddWithValue("@r", txtRollNo.Text.Trim());
                     cmd.Parameters.AddWithValue("@e", txtExamName.Text.Trim());
                     cmd.Parameters.AddWithValue("@sub", txtSubject.Text.Trim());
-                    cmd.Parameters.AddWithValue("@mo", Convert.ToDecimal(txtMarksObtained.Text));
-                    cmd.Parameters.AddWithValue("@mm", Convert.ToDecimal(txtMaxMarks.Text));
+                    cmd.Parameters.AddWithValue("@mo", mo);
+                    cmd.Parameters.AddWithValue("@mm", mm);
                     cmd.Parameters.AddWithValue("@rs", txtResultStatus.Text.Trim());
                     cmd.Parameters.AddWithValue("@i", dtpIssue.Value.ToString("yyyy-MM-dd"));
                     cmd.Parameters.AddWithValue("@dt", DateTime.Now.ToString("yyyy-MM-dd"));
