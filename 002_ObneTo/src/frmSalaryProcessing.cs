@@ -89,7 +89,13 @@ ORDER BY SetupId DESC LIMIT 1";
 
                     using (SQLiteDataReader dr = cmd.ExecuteReader())
                     {
-                        if (!dr.Read()) return;
+                        if (!dr.Read())
+                        {
+                            txtBasicSalary.Text = txtOtherAllowance.Text = txtOtherDeduction.Text = txtLeaveDays.Text = "";
+                            txtHRA.Text = txtDA.Text = txtTotalEarnings.Text = txtTotalDeductions.Text = txtNetSalary.Text = "";
+                            hraPercent = daPercent = pfPercent = esiPercent = 0;
+                            return;
+                        }
 
                         // ✅ ONLY DATABASE VALUES
                         txtBasicSalary.Text = dr["Basic"].ToString();
@@ -168,9 +174,9 @@ ORDER BY SetupId DESC LIMIT 1";
 
         private void btnProcess_Click(object sender, EventArgs e)
         {
-            if (!ValidateBeforeSave()) return;
-
             CalculateSalary();
+
+            if (!ValidateBeforeSave()) return;
 
             MessageBox.Show("Salary Processed Successfully ✔");
         }
