@@ -70,6 +70,9 @@ namespace ObneTo
 
         private void SwitchMode(string mode)
         {
+            if (currentMode == "QRCode" && mode != "QRCode")
+                EldaNix.Helpers.QRScannerHelper.Stop();
+
             currentMode = mode;
 
             pnlManual.Visible = (mode == "Manual");
@@ -275,9 +278,11 @@ namespace ObneTo
                 {
                     string name = rows.Rows[0]["FullName"].ToString();
                     string dept = rows.Rows[0]["Subjects"].ToString();
-                    AppMasterHelper.Attendance.Mark(staffId, name, dept,
+                    bool saved = AppMasterHelper.Attendance.Mark(staffId, name, dept,
                         DateTime.Now, "Present", "Biometric", "Biometric", imgPath, "", "");
-                    lblBioStatus.Text = $"✅ {name} marked Present via Biometric";
+                    lblBioStatus.Text = saved
+                        ? $"✅ {name} marked Present via Biometric"
+                        : $"⚠ Failed to mark attendance for {name}";
                 }
             };
         }
@@ -398,6 +403,13 @@ namespace ObneTo
 
         private void btnExit_Click(object sender, EventArgs e) => this.Close();
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (currentMode == "QRCode")
+                EldaNix.Helpers.QRScannerHelper.Stop();
+            base.OnFormClosed(e);
+        }
+
         private void InitializeComponent()
         {
             grpMode = new GroupBox();
@@ -435,7 +447,7 @@ namespace ObneTo
             grpMode.Controls.Add(rbQRCode);
             grpMode.Controls.Add(rbBiometric);
             grpMode.Controls.Add(rbMobile);
-            grpMode.Location = new Point(25, 53);
+            grpMode.Location = new Point(37, 65);
             grpMode.Name = "grpMode";
             grpMode.Size = new Size(527, 45);
             grpMode.TabIndex = 0;
@@ -480,7 +492,6 @@ namespace ObneTo
             // 
             pnlManual.BackColor = Color.FromArgb(255, 220, 255);
             pnlManual.Controls.Add(label1);
-            pnlManual.Controls.Add(grpMode);
             pnlManual.Controls.Add(dgvStaffAttendance);
             pnlManual.Controls.Add(lblMode);
             pnlManual.Controls.Add(dtpDate);
@@ -613,6 +624,7 @@ namespace ObneTo
             // frmStaffAttendance
             // 
             ClientSize = new Size(900, 560);
+            Controls.Add(grpMode);
             Controls.Add(pnlManual);
             Controls.Add(pnlQRCode);
             Controls.Add(pnlBiometric);
