@@ -197,6 +197,8 @@ namespace ObneTo
         // ===================== OPEN MODULE =====================
         private void OpenModule(string module)
         {
+            foreach (Control old in panelContainer.Controls.Cast<Control>().ToList())
+                old.Dispose();
             panelContainer.Controls.Clear();
             Form f = null;
 
