@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
@@ -277,7 +278,7 @@ namespace ObneTo
 
             if (!string.IsNullOrWhiteSpace(txtSearch.Text))
             {
-                string search = txtSearch.Text.Replace("'", "''");
+                string search = Regex.Replace(txtSearch.Text, @"[\[\]\*%]", "[$0]").Replace("'", "''");
                 var parts = new List<string>();
 
                 if (dt.Columns.Contains("Student"))
