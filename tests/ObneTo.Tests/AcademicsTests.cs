@@ -144,13 +144,15 @@ namespace ObneTo.Tests
             Field<ComboBox>(result, "cmbStatus").Text = "Pass";
             Field<TextBox>(result, "txtRemarks").Text = "Grace marks";
             Invoke(result, "btnSave_Click");
+            Invoke(result, "btnGenerate_Click");
+            Assert.Equal(2, grid.Rows.Count);
             Assert.Equal("D Pass Grace marks 28", string.Join(" ", Db.GetDataTable("SELECT Grade, ResultStatus, Remarks, TotalMarks FROM Exam_Result WHERE StudentId='S2'").Rows[0].ItemArray));
             Field<TextBox>(result, "txtSearch").Text = "S1";
             Invoke(result, "dgvResult_CellClick", new DataGridViewCellEventArgs(0, 0));
             Invoke(result, "btnDelete_Click");
             Field<TextBox>(result, "txtSearch").Text = "";
             Assert.Equal("S2", grid.Rows.Cast<DataGridViewRow>().Single().Cells["StudentId"].Value);
-            Assert.Equal(new[] { "✅ Result generated successfully!", "✅ Result saved successfully!", "🗑 Delete this result?", "✅ Record deleted!" }, Messages);
+            Assert.Equal(new[] { "✅ Result generated successfully!", "✅ Result saved successfully!", "✅ Result generated successfully!", "🗑 Delete this result?", "✅ Record deleted!" }, Messages);
             dash.Dispose();
 
             var report = ExamReport(out dash, "10");

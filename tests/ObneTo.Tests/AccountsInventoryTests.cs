@@ -71,6 +71,7 @@ namespace ObneTo.Tests
             Assert.Equal(new[] { kind + " Saved Successfully ✔", kind + " Saved Successfully ✔", kind + " Updated Successfully ✔", kind + " Deleted ✔" }, Messages);
             DataTable rows = Db.GetDataTable($"SELECT {head}, Amount, IsDeleted FROM {kind}_Master ORDER BY {kind}Id");
             Assert.Equal(new[] { "Rent|1250|0", "Books|300|1" }, rows.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
+            Assert.Equal("Rent|1250", string.Join("|", Db.GetDataTable("SELECT Head, Debit + Credit FROM Ledger").Rows.Cast<DataRow>().Single().ItemArray));
         }
 
         [Fact]

@@ -69,6 +69,7 @@ namespace ObneTo.Tests
             var cmbClass = Field<ComboBox>(form, "cmbClass");
             string cls = cmbClass.Items[1].ToString();
             AddStudents(cls);
+            Sql($"INSERT INTO Students (StudentId, StudentName, Class, Section, RollNo, IsDeleted) VALUES ('2025004', 'Dev Rao', '{cls}', 'B', '1', 0);");
             cmbClass.SelectedIndex = 1;
             Invoke(form, "btnLoadStudents_Click");
             var grid = Field<DataGridView>(form, "dgvAttendance");

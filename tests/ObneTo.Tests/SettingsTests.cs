@@ -133,6 +133,9 @@ namespace ObneTo.Tests
             }
             Grant("👥 Staff", "Staff Reports");
             Grant("📝 Examinations", "Exam Paper");
+            var securityUsers = Field<ComboBox>(security, "cmbUsers");
+            securityUsers.SelectedItem = securityUsers.Items.Cast<ComboBoxItem>().Single(i => i.Text == "owner");
+            Assert.Empty(Field<CheckedListBox>(security, "chkSubModules").CheckedItems);
 
             Db.ExecuteNonQuery("INSERT INTO SubscriptionInfo (UserName, UserId, SchoolName, MachineId, LicenseKey, StartDate, ExpiryDate, LastCheckedDate) VALUES ('owner', 1, 'Sample Academy', @m, 'KEY', @s, @e, @s);",
                 ("@m", MachineHelper.GetMachineId()), ("@s", DateTime.Today.ToString("yyyy-MM-dd")), ("@e", DateTime.Today.AddDays(30).ToString("yyyy-MM-dd")));
