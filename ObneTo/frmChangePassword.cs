@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using EldaNix;
+using EldaNix.Helpers;
 
 namespace ObneTo
 {
@@ -31,11 +32,10 @@ namespace ObneTo
                 return;
             }
 
-            int match = AppMasterHelper.Database.ExecuteScalar<int>(
-                "SELECT COUNT(*) FROM UserManagement WHERE UserId = @u AND Password = @p;",
-                ("@u", UserId), ("@p", current));
+            string stored = AppMasterHelper.Database.ExecuteScalar<string>(
+                "SELECT Password FROM UserManagement WHERE UserId = @u;", ("@u", UserId));
 
-            if (match == 0)
+            if (!HashHelper.VerifyPassword(current, stored, current))
             {
                 MessageBox.Show("❌ Current password is wrong");
                 txtCurrent.Focus();
@@ -44,7 +44,7 @@ namespace ObneTo
 
             AppMasterHelper.Database.ExecuteNonQuery(
                 "UPDATE UserManagement SET Password = @p WHERE UserId = @u;",
-                ("@p", newPass), ("@u", UserId));
+                ("@p", HashHelper.HashPassword(newPass)), ("@u", UserId));
 
             MessageBox.Show("✅ Password changed successfully!");
             Close();

@@ -40,6 +40,7 @@ namespace ObneTo
         private Button btnBack;
         private Label lblSuper;
         private string _generatedOtp = "";
+        private string _otpUserId = "";
 
         public frmLogin()
         {
@@ -124,7 +125,7 @@ namespace ObneTo
 
             if (!string.IsNullOrWhiteSpace(txtOtp.Text))
             {
-                if (UserAuthHelper.LoginWithOTP(txtOtp.Text, _generatedOtp))
+                if (UserAuthHelper.LoginWithOTP(txtOtp.Text, _generatedOtp) && UserAuthHelper.GetUser(user).UserId == _otpUserId)
                 {
                     FinishLogin(user, "OTP");
                 }
@@ -159,6 +160,17 @@ namespace ObneTo
                 return;
             }
 
+            // The OTP goes only to the mobile / email of the named account, and logs in only that account
+            var u = UserAuthHelper.GetUser(txtUser.Text.Trim());
+            if (string.IsNullOrEmpty(u.UserId) || (mode == "Email"
+                    ? !string.Equals(mail, u.Email?.Trim(), StringComparison.OrdinalIgnoreCase)
+                    : mobile != u.Mobile?.Trim()))
+            {
+                MessageBox.Show("❌ This mobile / email is not registered for the user");
+                return;
+            }
+
+            _otpUserId = u.UserId;
             _generatedOtp = RandomNumberGenerator.GetInt32(100000, 999999).ToString();
 
             if (mode == "SMS")

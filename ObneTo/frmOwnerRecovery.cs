@@ -80,9 +80,9 @@ namespace ObneTo
                 return;
             }
 
-            // Stored as UserAuthHelper.LoginWithPassword compares it; role and licence stay untouched
+            // Stored hashed, as UserAuthHelper.LoginWithPassword verifies it; role and licence stay untouched
             Database.ExecuteNonQuery("UPDATE UserManagement SET Password = @p WHERE UserId = @id",
-                ("@p", pass), ("@id", _userId));
+                ("@p", HashHelper.HashPassword(pass)), ("@id", _userId));
 
             _generatedOtp = "";
             AppSession.IsOwnerRecovery = false;

@@ -1,4 +1,5 @@
 using EldaNix;
+using EldaNix.Helpers;
 using static EldaNix.AppMasterHelper;
 using System;
 using System.Drawing;
@@ -31,11 +32,11 @@ namespace ObneTo
                 return;
             }
 
-            // Role stays the table's default 'User'; the password is kept as UserAuthHelper.LoginWithPassword compares it
+            // Role stays the table's default 'User'; the password is kept hashed, as UserAuthHelper.LoginWithPassword verifies it
             int rows = Database.ExecuteNonQuery(
                 @"INSERT INTO UserManagement (UserId, UserName, Password, Mobile, Email, IsActive, CreatedOn)
                   VALUES (@id, @u, @p, @m, @e, 1, @on)",
-                ("@id", Guid.NewGuid().ToString()), ("@u", user), ("@p", pass),
+                ("@id", Guid.NewGuid().ToString()), ("@u", user), ("@p", HashHelper.HashPassword(pass)),
                 ("@m", txtMobile.Text.Trim()), ("@e", txtEmail.Text.Trim()),
                 ("@on", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
 

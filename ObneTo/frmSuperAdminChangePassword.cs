@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using EldaNix;
+using EldaNix.Helpers;
 
 namespace ObneTo
 {
@@ -33,14 +34,14 @@ namespace ObneTo
             string dbHash = AppMasterHelper.Database.ExecuteScalar<string>(
                 "SELECT PasswordHash FROM SuperAdmin WHERE UserName=@u LIMIT 1", ("@u", SuperAdminUserName));
 
-            if (dbHash != frmSuperAdminLogin.ComputeSHA256(current))
+            if (!HashHelper.VerifyPassword(current, dbHash, frmSuperAdminLogin.ComputeSHA256(current)))
             {
                 MessageBox.Show("❌ Current password is wrong");
                 return;
             }
 
             AppMasterHelper.Database.ExecuteNonQuery("UPDATE SuperAdmin SET PasswordHash=@h WHERE UserName=@u",
-                ("@h", frmSuperAdminLogin.ComputeSHA256(newPass)), ("@u", SuperAdminUserName));
+                ("@h", HashHelper.HashPassword(newPass)), ("@u", SuperAdminUserName));
 
             MessageBox.Show("✅ Password changed successfully!");
             this.Close();

@@ -67,9 +67,9 @@ namespace ObneTo
                                 return false;
 
                             string dbHash = reader["PasswordHash"].ToString();
-                            string inputHash = ComputeSHA256(password);
+                            string inputHash = ComputeSHA256(password);   // the unsalted form kept before salted hashing
 
-                            if (dbHash != inputHash)
+                            if (!HashHelper.VerifyPassword(password, dbHash, inputHash))
                                 return false;
 
                             // Session setup
@@ -80,6 +80,12 @@ namespace ObneTo
                             AppSession.UserRole = "SuperAdmin";
                             AppSession.IsActivated = true;
                             AppSession.PaymentApproved = 1;
+
+                            // An unsalted hash kept from before is salted at its first login
+                            reader.Close();
+                            if (!HashHelper.IsPasswordHash(dbHash))
+                                DatabaseHelper.ExecuteNonQuery("UPDATE SuperAdmin SET PasswordHash=@h WHERE UserName=@u",
+                                    ("@h", HashHelper.HashPassword(password)), ("@u", userKey));
 
                             return true;
                         }

@@ -23,7 +23,7 @@ namespace EldaNix.Helpers
             new() { StateName="Haryana", PinPrefixes=new(){12,13} },
             new() { StateName="Himachal Pradesh", PinPrefixes=new(){17} },
             new() { StateName="Jammu and Kashmir", PinPrefixes=new(){180,181,182,183,184,185} },
-            new() { StateName="Jharkhand", PinPrefixes=new(){80,81,82,83,84,85} },
+            new() { StateName="Jharkhand", PinPrefixes=new(){814,815,816,822,825,826,827,828,829,831,832,833,834,835} },
             new() { StateName="Karnataka", PinPrefixes=new(){56,57,58,59} },
             new() { StateName="Kerala", PinPrefixes=new(){67,68,69} },
             new() { StateName="Ladakh", PinPrefixes=new(){194,195} },
@@ -43,7 +43,7 @@ namespace EldaNix.Helpers
             new() { StateName="Telangana", PinPrefixes=new(){50} },
             new() { StateName="Tripura", PinPrefixes=new(){799} },
             new() { StateName="Uttar Pradesh", PinPrefixes=new(){20,21,22,23,24,25,26,27,28} },
-            new() { StateName="Uttarakhand", PinPrefixes=new(){20,21} },
+            new() { StateName="Uttarakhand", PinPrefixes=new(){246,248,249,263} },
             new() { StateName="West Bengal", PinPrefixes=new(){70,71,72,73,74} },
             new() { StateName="Army Postal Service (APS)", PinPrefixes=new(){90,91,92,93,94,95,96,97,98,99} }
         };

@@ -28,8 +28,14 @@ namespace EldaNix.Helpers
                             if (reader.Read())
                             {
                                 string storedPassword = reader["Password"]?.ToString() ?? "";
-                                if (password == storedPassword) // Direct plain text comparison
+                                if (HashHelper.VerifyPassword(password, storedPassword, password))
                                 {
+                                    // A password kept in plain text before hashing is hashed at its first login
+                                    string userId = reader["UserId"].ToString();
+                                    reader.Close();
+                                    if (!HashHelper.IsPasswordHash(storedPassword))
+                                        DatabaseHelper.ExecuteNonQuery("UPDATE UserManagement SET Password = @p WHERE UserId = @id",
+                                            ("@p", HashHelper.HashPassword(password)), ("@id", userId));
                                     return true;
                                 }
                             }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using EldaNix;
+using EldaNix.Helpers;
 
 namespace ObneTo.Forms
 {
@@ -72,7 +73,7 @@ ORDER BY UserName;", ("@s", "%" + txtSearch.Text.Trim() + "%"));
             AppMasterHelper.Database.ExecuteNonQuery(@"INSERT INTO UserManagement
 (UserId, UserName, Password, Mobile, Email, Role, IsActive, CreatedOn)
 VALUES (@id, @n, @p, @m, @e, @r, @a, @c);",
-                ("@id", Guid.NewGuid().ToString("N")), ("@n", txtUserName.Text.Trim()), ("@p", txtPassword.Text.Trim()),
+                ("@id", Guid.NewGuid().ToString("N")), ("@n", txtUserName.Text.Trim()), ("@p", HashHelper.HashPassword(txtPassword.Text.Trim())),
                 ("@m", txtMobile.Text.Trim()), ("@e", txtEmail.Text.Trim()), ("@r", cmbRole.Text),
                 ("@a", chkActive.Checked ? 1 : 0), ("@c", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")));
 
@@ -130,7 +131,7 @@ VALUES (@id, @n, @p, @m, @e, @r, @a, @c);",
             }
 
             AppMasterHelper.Database.ExecuteNonQuery("UPDATE UserManagement SET Password=@p WHERE UserId=@id;",
-                ("@p", txtPassword.Text.Trim()), ("@id", selectedUserId));
+                ("@p", HashHelper.HashPassword(txtPassword.Text.Trim())), ("@id", selectedUserId));
 
             MessageBox.Show("✅ Password reset successfully!", "Password", MessageBoxButtons.OK, MessageBoxIcon.Information);
             ClearForm();

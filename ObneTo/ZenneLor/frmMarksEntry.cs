@@ -61,6 +61,9 @@ namespace ZenneLor
         private string _rollNo = "";
         private string _admissionNo = "";
 
+        // cmbStudent's items, row for row: the picked index names the student, as names can repeat
+        private DataTable dtStudents = new DataTable();
+
         public frmMarksEntry()
         {
             InitializeComponent();
@@ -102,7 +105,7 @@ namespace ZenneLor
 
 
                 // Load students for name search
-                DataTable dtStudents = AppMasterHelper.Student.GetList();
+                dtStudents = AppMasterHelper.Student.GetList();
                 cmbStudent.Items.AddRange(dtStudents.AsEnumerable().Select(r => r["StudentName"].ToString()).ToArray());
 
                 // ================= INITIAL SETUP =================
@@ -230,10 +233,10 @@ namespace ZenneLor
 
                 // Query student details using AppMasterHelper
                 DataTable dt = AppMasterHelper.Student.GetList(studentName);
+                DataRow row = dt.AsEnumerable().FirstOrDefault(r => r["StudentId"].ToString() == SelectedStudentId());
 
-                if (dt.Rows.Count > 0)
+                if (row != null)
                 {
-                    DataRow row = dt.Rows[0];
                     txtRollNo.Text = AppMasterHelper.Database.ExecuteScalar<string>("SELECT RollNo FROM Students WHERE StudentId=@id", ("@id", row["StudentId"]));      // RollNo
                     cmbClass.Text = row["Class"].ToString();      // Class
                     cmbSection.Text = row["Section"].ToString();    // Section
@@ -248,6 +251,9 @@ namespace ZenneLor
                 MessageBox.Show("❌ Error fetching student details:\n" + ex.Message);
             }
         }
+
+        private string SelectedStudentId() =>
+            cmbStudent.SelectedIndex >= 0 ? dtStudents.Rows[cmbStudent.SelectedIndex]["StudentId"].ToString() : "";
 
         // ================= SETUP GRID =================
         private void SetupGrid()
@@ -380,7 +386,9 @@ namespace ZenneLor
                 selectedId = int.TryParse(CellVal("Id"), out int id) ? id : 0;
 
                 txtRollNo.Text = CellVal("RollNo");
-                cmbStudent.Text = CellVal("StudentName");
+                // The record's own student, as names can repeat
+                string sid = AppMasterHelper.Database.ExecuteScalar<string>("SELECT StudentId FROM Exam_Marks WHERE Id=@id", ("@id", selectedId));
+                cmbStudent.SelectedIndex = dtStudents.Rows.IndexOf(dtStudents.AsEnumerable().FirstOrDefault(r => r["StudentId"].ToString() == sid));
                 cmbClass.Text = CellVal("ClassName");
                 cmbSection.Text = CellVal("Section");
                 cmbExamType.Text = CellVal("ExamType");
@@ -479,9 +487,13 @@ namespace ZenneLor
 
                 double total = theory + practical + ia;
 
-                // Get StudentId from the selected student name
-                DataTable dtStudent = AppMasterHelper.Student.GetList(cmbStudent.Text);
-                string studentId = dtStudent.Rows.Count > 0 ? dtStudent.Rows[0]["StudentId"].ToString() : cmbStudent.Text;
+                // Get StudentId from the selected student
+                string studentId = SelectedStudentId();
+                if (studentId == "")
+                {
+                    MessageBox.Show("⚠️ Student record not found!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
 
                 using (SQLiteConnection conn = AppMasterHelper.Database.GetConnection())
                 {
@@ -600,11 +612,13 @@ namespace ZenneLor
                 {
                     conn.Open();
 
-                    // ✅ Step 1: Get StudentId again from currently selected student name
-                    DataTable dtStudent = AppMasterHelper.Student.GetList(cmbStudent.Text);
-                    string studentId = dtStudent.Rows.Count > 0
-                        ? dtStudent.Rows[0]["StudentId"].ToString()
-                        : cmbStudent.Text;
+                    // ✅ Step 1: Get StudentId again from the currently selected student
+                    string studentId = SelectedStudentId();
+                    if (studentId == "")
+                    {
+                        MessageBox.Show("⚠️ Student record not found!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return;
+                    }
 
                     // ✅ Step 2: Recalculate totals (in case of manual edits)
                     double theory = double.TryParse(txtTheoryMarks.Text, out double t) ? t : 0;

@@ -197,6 +197,34 @@ namespace ObneTo.Tests
         }
 
         [Fact]
+        public void MarksEntry_KeepsTwoStudentsOfOneNameApart_AndSavesNothingWithoutAStudent()
+        {
+            AddClassAndSubject();
+            Db.ExecuteNonQuery("INSERT INTO Students (StudentId, StudentName, Class, Section, RollNo, IsDeleted) VALUES ('S3', 'Asha Rao', '10', 'B', 'S3', 0)");
+            var marks = (frmMarksEntry)OpenModule("Marks Entry", out var dash);
+            foreach (int item in new[] { 0, 1 })   // the two "Asha Rao" items
+            {
+                Field<ComboBox>(marks, "cmbStudent").SelectedIndex = item;
+                Field<ComboBox>(marks, "cmbExamType").Text = "Final Exam";
+                Field<ComboBox>(marks, "cmbSubject").Text = "Maths";
+                Field<TextBox>(marks, "txtTheoryMarks").Text = "60";
+                Invoke(marks, "btnSave_Click");
+            }
+            var grid = Grid(marks, "dgvMarks");
+            Invoke(marks, "dgvMarks_CellClick", new DataGridViewCellEventArgs(0, grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["RollNo"].Value == "S3").Index));
+            Field<TextBox>(marks, "txtTheoryMarks").Text = "75";
+            Invoke(marks, "btnEdit_Click");
+            Invoke(marks, "btnClear_Click");
+            Field<ComboBox>(marks, "cmbExamType").Text = "Final Exam";
+            Invoke(marks, "btnSave_Click");
+
+            Assert.Equal(new[] { "S1 A 60.0", "S3 B 75.0" }, Db.GetDataTable("SELECT StudentId || ' ' || Section || ' ' || TotalMarks FROM Exam_Marks ORDER BY StudentId")
+                .AsEnumerable().Select(r => r[0].ToString()));
+            Assert.Equal("⚠️ Student record not found!", Messages.Last());
+            dash.Dispose();
+        }
+
+        [Fact]
         public void PassNeedsAThirdOfTheMarks_InTheResultAndTheReport_AndTheReportKeepsToItsFilters()
         {
             AddClassAndSubject();

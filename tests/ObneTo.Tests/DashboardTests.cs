@@ -238,6 +238,7 @@ namespace ObneTo.Tests
             Assert.Contains("✅ Password changed successfully!", Messages);
             Assert.False(UserAuthHelper.LoginWithPassword("owner", "pass1"));
             Assert.True(UserAuthHelper.LoginWithPassword("owner", "new-pass"));
+            Assert.True(HashHelper.VerifyPassword("new-pass", Db.ExecuteScalar<string>("SELECT Password FROM UserManagement WHERE UserId='U1'"), null));
         }
 
         [Fact]

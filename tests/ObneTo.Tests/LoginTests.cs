@@ -85,6 +85,7 @@ namespace ObneTo.Tests
             AddLicence();
             Login(login, "9876543210", "pw1");   // the mobile number names the user too
             Assert.Contains("✅ Login Success (Password)", Messages);
+            Assert.True(HashHelper.VerifyPassword("pw1", AppMasterHelper.Database.ExecuteScalar<string>("SELECT Password FROM UserManagement WHERE UserName = 'asha'"), null));
             Assert.NotNull(Open<frmDashboard>());
             Assert.Equal(MachineHelper.GetMachineId(), AppSession.MachineId);
             Assert.True(login.IsDisposed);
@@ -106,16 +107,19 @@ namespace ObneTo.Tests
         [Fact]
         public void Otp_TheCodesOwnChecks_RefuseBadInputAndWrongCodes()
         {
+            AddUser("asha", "pw1");
             Type(login, "txtUser", "asha");
             Type(login, "txtMobile", "98765");
             Invoke(login, "btnSendOtp_Click");
             Field<ComboBox>(login, "cboOtpMode").SelectedItem = "Email";
             Type(login, "txtEmail", "not-an-email");
             Invoke(login, "btnSendOtp_Click");
+            Type(login, "txtEmail", "someone@else.test");   // a mailbox that isn't the named account's
+            Invoke(login, "btnSendOtp_Click");
             Type(login, "txtOtp", "123456");
             Invoke(login, "btnVerifyOtp_Click");
             Invoke(login, "btnLogin_Click");
-            Assert.Equal(new[] { "Enter valid mobile", "Enter valid email", "Invalid OTP", "❌ Wrong OTP" }, Messages);
+            Assert.Equal(new[] { "Enter valid mobile", "Enter valid email", "❌ This mobile / email is not registered for the user", "Invalid OTP", "❌ Wrong OTP" }, Messages);
             Assert.False(AppSession.IsLoggedIn);
         }
 
@@ -136,8 +140,12 @@ namespace ObneTo.Tests
             Assert.Matches("^OTP: [0-9]{6}$", sent.Message);
             Type(login, "txtOtp", sent.Message.Substring(5));
             Invoke(login, "btnVerifyOtp_Click");
+            AddUser("ravi", "pw2", mobile: "9000000009");
+            Type(login, "txtUser", "ravi");   // asha's OTP does not log in another account
             Invoke(login, "btnLogin_Click");
-            Assert.Equal(new[] { "✅ OTP Sent", "OTP Verified", "✅ Login Success (OTP)" }, Messages);
+            Type(login, "txtUser", "asha");
+            Invoke(login, "btnLogin_Click");
+            Assert.Equal(new[] { "✅ OTP Sent", "OTP Verified", "❌ Wrong OTP", "✅ Login Success (OTP)" }, Messages);
             Assert.NotNull(Open<frmDashboard>());
         }
 
@@ -150,9 +158,11 @@ namespace ObneTo.Tests
             string path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", servers + ":" + path);
             Environment.SetEnvironmentVariable("NORDENO_OPENED_URLS", opened);
+            AddUser("asha", "pw1");
             try
             {
                 Field<ComboBox>(login, "cboOtpMode").SelectedItem = "WhatsApp";
+                Type(login, "txtUser", "asha");
                 Type(login, "txtMobile", "9876543210");
                 Invoke(login, "btnSendOtp_Click");
                 WaitFor(() => File.Exists(opened));
@@ -167,7 +177,7 @@ namespace ObneTo.Tests
         [Fact]
         public void OtpByEmail_ReachesTheMailServer_AndLogsIn()
         {
-            AddUser("asha", "pw1");
+            AddUser("asha", "pw1", email: "asha@school.test");
             AddLicence();
             using var mail = MailServer.Start();
             AppMasterHelper.Database.ExecuteNonQuery("UPDATE SystemSettings SET MailProvider = @h, Email = 'office@school.test', MailAppPassword = 'app-pw'", ("@h", mail.Host));
@@ -224,6 +234,7 @@ namespace ObneTo.Tests
             Assert.Equal("frmOwnerRecovery", dialogs.Single());
             Assert.Equal("9876543210", sms.Messages.Single().Mobile);
 
+            Assert.True(HashHelper.VerifyPassword("found", AppMasterHelper.Database.ExecuteScalar<string>("SELECT Password FROM UserManagement WHERE UserName = 'owner'"), null));
             Login(login, "owner", "found");
             Assert.Contains(Messages, m => m.Contains("Subscription Not Activated"));
             Assert.Equal(("Admin", 0L), (AppMasterHelper.Database.ExecuteScalar<string>("SELECT Role FROM UserManagement WHERE UserName = 'owner'"), Licences()));
@@ -255,7 +266,8 @@ namespace ObneTo.Tests
             Assert.True(reg.IsDisposed);
 
             var row = AppMasterHelper.Database.GetDataTable("SELECT * FROM UserManagement WHERE UserName = 'ravi'").Rows[0];
-            Assert.Equal(("secret", "User", 1L, "9123456789", "ravi@school.test"), ((string)row["Password"], (string)row["Role"], (long)row["IsActive"], (string)row["Mobile"], (string)row["Email"]));
+            Assert.Equal(("User", 1L, "9123456789", "ravi@school.test"), ((string)row["Role"], (long)row["IsActive"], (string)row["Mobile"], (string)row["Email"]));
+            Assert.True(HashHelper.VerifyPassword("secret", (string)row["Password"], null));
 
             var next = Open<frmLogin>();
             Login(next, "ravi", "secret");

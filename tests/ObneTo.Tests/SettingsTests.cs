@@ -174,7 +174,8 @@ namespace ObneTo.Tests
             Assert.Equal("User", Field<ComboBox>(users, "cmbRole").Text);
             Set(users, ("txtUserName", "clerk2"), ("txtMobile", "9111111111"), ("cmbRole", "Admin"));
             Invoke(users, "btnUpdate_Click");
-            Assert.Equal("clerk2|pw2|9111111111|Admin|1", string.Join("|", Db.GetDataTable("SELECT UserName, Password, Mobile, Role, IsActive FROM UserManagement WHERE UserId=@u", ("@u", id)).Rows[0].ItemArray));
+            Assert.Equal("clerk2|9111111111|Admin|1", string.Join("|", Db.GetDataTable("SELECT UserName, Mobile, Role, IsActive FROM UserManagement WHERE UserId=@u", ("@u", id)).Rows[0].ItemArray));
+            Assert.True(HashHelper.VerifyPassword("pw2", Db.ExecuteScalar<string>("SELECT Password FROM UserManagement WHERE UserId=@u", ("@u", id)), null));
 
             ClickRow(users, "dgvUsers", "UserName", "clerk2");
             Invoke(users, "btnToggleActive_Click");
@@ -184,6 +185,7 @@ namespace ObneTo.Tests
             ClickRow(users, "dgvUsers", "UserName", "clerk2");
             Field<TextBox>(users, "txtPassword").Text = "new3";
             Invoke(users, "btnResetPassword_Click");
+            Assert.True(HashHelper.VerifyPassword("new3", Db.ExecuteScalar<string>("SELECT Password FROM UserManagement WHERE UserId=@u", ("@u", id)), null));
             Assert.True(UserAuthHelper.LoginWithPassword("clerk2", "new3"));
 
             ClickRow(users, "dgvUsers", "UserName", "clerk2");

@@ -33,6 +33,8 @@ namespace ObneTo.Tests
             Assert.True(login.IsDisposed || !login.Visible);
             Assert.True(AppSession.IsSuperAdmin);
             Assert.Contains("✅ SuperAdmin Login Success", Messages);
+            // The unsalted hash kept from before is salted at the login
+            Assert.True(HashHelper.VerifyPassword("Owner#1", Db.ExecuteScalar<string>("SELECT PasswordHash FROM SuperAdmin WHERE UserName='owner'"), null));
             login.Dispose();
         }
 
@@ -64,7 +66,7 @@ namespace ObneTo.Tests
             Invoke(dash, "lblLoginMenu_Click");
             WhenOpens<frmSuperAdminChangePassword>(() => OpenMenuItem("🔐 Change Password").PerformClick(), f => ChangePassword(f, "Owner#1", "New#2", "New#2"));
             Assert.Contains("✅ Password changed successfully!", Messages);
-            Assert.Equal(Sha("New#2"), Db.ExecuteScalar<string>("SELECT PasswordHash FROM SuperAdmin WHERE UserName='owner'"));
+            Assert.True(HashHelper.VerifyPassword("New#2", Db.ExecuteScalar<string>("SELECT PasswordHash FROM SuperAdmin WHERE UserName='owner'"), null));
         }
 
         [Fact]
